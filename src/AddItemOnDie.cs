@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class AddItemOnDie : MonoBehaviour
+{
+    public int food;
+    public int wood;
+    public int scrap;
+    public int water;
+    public int cloth;
+    public int souls;
+
+    private void Start()
+    {
+    }
+
+    private void Update()
+    {
+    }
+
+    public void Die()
+    {
+        // The six AddItem calls sit inside the callback passed to the effect, so the inventory
+        // changes only when uiEffectManager invokes it, not during Die itself.
+        SingletonMonoBehaviour<uiEffectManager>.Ins.DoEffect_ItemGetBy3dWorld(transform.position,
+            () =>
+            {
+                SingletonMonoBehaviour<uiInventry>.Ins.AddItem(uiInventry.ITEM_TYPE.food, this.food);
+                SingletonMonoBehaviour<uiInventry>.Ins.AddItem(uiInventry.ITEM_TYPE.wood, this.wood);
+                SingletonMonoBehaviour<uiInventry>.Ins.AddItem(uiInventry.ITEM_TYPE.scrap, this.scrap);
+                SingletonMonoBehaviour<uiInventry>.Ins.AddItem(uiInventry.ITEM_TYPE.water, this.water);
+                SingletonMonoBehaviour<uiInventry>.Ins.AddItem(uiInventry.ITEM_TYPE.cloth, this.cloth);
+                SingletonMonoBehaviour<uiInventry>.Ins.AddItem(uiInventry.ITEM_TYPE.souls, this.souls);
+            }
+        );
+    }
+}

@@ -1,0 +1,43 @@
+public class uiPanelMsgbox : SingletonMonoBehaviour<uiPanelMsgbox> {
+    UnityEngine.UI.Text _text;
+
+    /// <summary>
+    /// Replaced by each Show, so only the most recent caller gets the answer.
+    /// </summary>
+    System.Action<bool> _retCallback = null;
+
+    protected override void Awake() {
+        base.Awake();
+        _text = transform.Find("Panel/Text").GetComponent<UnityEngine.UI.Text>();
+    }
+
+    private void Start() {
+    }
+
+    private void Update() {
+    }
+
+    public void Show(int msgTextIndex, System.Action<bool> retCallback) {
+        GetComponent<MyLocalizedTextChanger>().ChangeText(msgTextIndex);
+        _retCallback = retCallback;
+
+        gameObject.SetActive(true);
+    }
+
+    public void OnBtnClick(UnityEngine.GameObject sender) {
+        switch (sender.name) {
+            case "btnOk":
+                if (_retCallback != null)
+                    _retCallback(true);
+                break;
+
+            case "btnCancel":
+                if (_retCallback != null)
+                    _retCallback(false);
+                break;
+        }
+
+        // Any button, including unnamed ones, closes the box; only Ok and Cancel call back.
+        gameObject.SetActive(false);
+    }
+}
