@@ -1,4 +1,12 @@
 public class uiPanelMsgbox : SingletonMonoBehaviour<uiPanelMsgbox> {
+    /// <summary>
+    /// Who asks; the value is the index of its message in MyLocalizedTextChanger's list.
+    /// </summary>
+    public enum CMD {
+        from_uiPanelGame = 0,
+        from_TentaB = 1,
+    }
+
     UnityEngine.UI.Text _text;
 
     /// <summary>
@@ -22,6 +30,10 @@ public class uiPanelMsgbox : SingletonMonoBehaviour<uiPanelMsgbox> {
         _retCallback = retCallback;
 
         gameObject.SetActive(true);
+    }
+
+    public void Show(CMD cmd, System.Action<bool> retCallback) {
+        Show((int)cmd, retCallback);
     }
 
     public void OnBtnClick(UnityEngine.GameObject sender) {

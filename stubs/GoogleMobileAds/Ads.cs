@@ -1,0 +1,118 @@
+// Stand-in for Google Mobile Ads: a plain ad service with no network. A load succeeds at once for
+// any unit id (an empty one fails), and a shown ad plays through: started, rewarded, closed.
+using System;
+
+namespace GoogleMobileAds.Api
+{
+    public class AdRequest
+    {
+        public class Builder
+        {
+            public AdRequest Build() => new AdRequest();
+        }
+    }
+
+    public class AdSize
+    {
+        public static readonly AdSize Banner = new AdSize(320, 50);
+        public int Width { get; }
+        public int Height { get; }
+        AdSize(int width, int height) { Width = width; Height = height; }
+    }
+
+    public enum AdPosition { Top, Bottom }
+
+    public class AdFailedToLoadEventArgs : EventArgs
+    {
+        public string Message { get; set; }
+    }
+
+    public class Reward : EventArgs
+    {
+        public string Type { get; set; }
+        public double Amount { get; set; }
+    }
+
+    /// <summary>A banner: visible once loaded until hidden or destroyed.</summary>
+    public class BannerView
+    {
+        readonly string adUnitId;
+        bool loaded, shown = true, destroyed;
+
+        public BannerView(string adUnitId, AdSize adSize, AdPosition position) { this.adUnitId = adUnitId; }
+
+        public bool IsVisible => loaded && shown && !destroyed;
+        public void LoadAd(AdRequest request) => loaded = !destroyed && !string.IsNullOrEmpty(adUnitId);
+        public void Show() => shown = true;
+        public void Hide() => shown = false;
+        public void Destroy() => destroyed = true;
+    }
+
+    public class InterstitialAd
+    {
+        readonly string adUnitId;
+        bool loaded, destroyed;
+
+        public event EventHandler<EventArgs> OnAdClosed;
+
+        public InterstitialAd(string adUnitId) { this.adUnitId = adUnitId; }
+
+        public void LoadAd(AdRequest request) => loaded = !destroyed && !string.IsNullOrEmpty(adUnitId);
+        public bool IsLoaded() => loaded && !destroyed;
+
+        public void Show()
+        {
+            if (!IsLoaded()) return;
+            loaded = false;
+            Common.MobileAdsEventExecutor.Raise(OnAdClosed, this, EventArgs.Empty);
+        }
+
+        public void Destroy() => destroyed = true;
+    }
+
+    /// <summary>The one rewarded video service.</summary>
+    public class RewardBasedVideoAd
+    {
+        public static RewardBasedVideoAd Instance { get; } = new RewardBasedVideoAd();
+        bool loaded;
+
+        public event EventHandler<EventArgs> OnAdLoaded, OnAdStarted, OnAdClosed, OnAdLeavingApplication;
+        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+        public event EventHandler<Reward> OnAdRewarded;
+
+        RewardBasedVideoAd() { }
+
+        public void LoadAd(AdRequest request, string adUnitId)
+        {
+            loaded = !string.IsNullOrEmpty(adUnitId);
+            if (loaded) Common.MobileAdsEventExecutor.Raise(OnAdLoaded, this, EventArgs.Empty);
+            else Common.MobileAdsEventExecutor.Raise(OnAdFailedToLoad, this, new AdFailedToLoadEventArgs { Message = "Invalid ad unit id" });
+        }
+
+        public bool IsLoaded() => loaded;
+
+        public void Show()
+        {
+            if (!loaded) return;
+            loaded = false;
+            Common.MobileAdsEventExecutor.Raise(OnAdStarted, this, EventArgs.Empty);
+            Common.MobileAdsEventExecutor.Raise(OnAdRewarded, this, new Reward { Type = "reward", Amount = 1 });
+            Common.MobileAdsEventExecutor.Raise(OnAdClosed, this, EventArgs.Empty);
+        }
+    }
+}
+
+namespace GoogleMobileAds.Common
+{
+    /// <summary>Hands the ad events to the game's listeners.</summary>
+    public static class MobileAdsEventExecutor
+    {
+        // Listeners that belong to destroyed objects (a scene loaded since) are skipped.
+        internal static void Raise<T>(EventHandler<T> handler, object sender, T args)
+        {
+            if (handler == null) return;
+            foreach (EventHandler<T> h in handler.GetInvocationList())
+                if (!(h.Target is UnityEngine.Object o) || o != null) h(sender, args);
+        }
+    }
+}
