@@ -14,7 +14,7 @@ public class CraftData : Singleton<CraftData>
     /// One line per CRAFT_ITEM in enum order, as name=item:count,item:count. The line order, not
     /// the name before '=', decides the index. Item names must match uiInventry.ITEM_TYPE exactly.
     /// </summary>
-    private string _craftDataText = "\nnone    =\nkyoten  =wood:6    ,scrap:2\nita     =wood:4    ,scrap:1\nwaterMc =wood:2    ,scrap:5\nship    =wood:100   ,scrap:100\ntent    =wood:4    ,cloth:4\nbonFire =wood:4    ,cloth:2\narrowBox=wood:10    ,scrap:10\nkitchen =wood:10    ,scrap:5\nbosuEsa =food:20   ,wood:8\nwall    =wood:4    ,scrap:1\nkamidana    =wood:8    ,scrap:1 ,cloth:2    ,food:2\n";
+    private string _craftDataText = "\nnone    =\nita     =wood:4    ,scrap:1\nwaterMc =wood:2    ,scrap:5\nkitchen =wood:10    ,scrap:5\narrowBox=wood:10    ,scrap:10\ntent    =wood:4    ,cloth:4\nbonFire =wood:4    ,cloth:2\nbosuEsa =food:20   ,wood:8\nwall    =wood:4    ,scrap:1\nkamidana    =wood:8    ,scrap:1 ,cloth:2    ,food:2\nkyoten  =wood:6    ,scrap:2\nship    =wood:100   ,scrap:100\n";
 
     private void InitData()
     {

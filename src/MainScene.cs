@@ -243,7 +243,7 @@ public static class MainScene
             kyoten.transform.position = new Vector3(30 * i, 0, 0);
             kyoten.layer = 8;
             var box = kyoten.AddComponent<BoxCollider>();
-            box.size = new Vector3(6, 1, 6);
+            box.size = new Vector3(2, 1, 2);
             box.center = new Vector3(0, -0.5f, 0);
             kyoten.AddComponent<MeshRenderer>().sharedMaterial = _plainMaterial;
             var trigger = Go("trigger", kyoten.transform);
@@ -295,8 +295,7 @@ public static class MainScene
         var start = Go("startPosition", wm.transform).transform;
         start.position = new Vector3(0, 1, 0);
         var startGirl = Go("startPositionGirl", wm.transform).transform;
-        startGirl.position = new Vector3(1.5f, 0, -1.5f);
-        startGirl.rotation = Quaternion.Euler(0, 180, 0);
+        startGirl.position = new Vector3(1.5f, 0, -1);
 
         world._prefabCraftItemList = CraftPrefabs();
         world._dummyCraftItemList = new GameObject[world._prefabCraftItemList.Length];
@@ -774,7 +773,7 @@ public static class MainScene
         var say = Panel("SayDialog", canvas, false);
         Label("StoryText", say.transform, 640, 160, "");
         // The dialog's own buttons go on to the next command.
-        Btn("btnContinue", say.transform, 1100, 100, "Next", null);
+        Btn("btnNextLine", say.transform, 1100, 100, "Next", null);
         say.AddComponent<Fungus.SayDialog>();
         Panel("MenuDialog", canvas, false).AddComponent<Fungus.MenuDialog>();
     }

@@ -14,7 +14,7 @@ public class uiPanelDlg1 : MonoBehaviour
     void OnEnable()
     {
         // Reopening restores the buttons hidden by a previous Ok.
-        foreach (var button in transform.GetComponentsInChildren<Button>())
+        foreach (var button in transform.GetComponentsInChildren<Button>(true))
         {
             button.gameObject.SetActive(true);
         }
