@@ -382,7 +382,7 @@ public static class MainScene
 
         list[(int)WorldManager.CRAFT_ITEM.kyoten] = Building("kyoten", 9, new Vector3(2, 0.2f, 2));
 
-        var ship = Prefab("ship", 10, new Vector3(2, 2, 4));
+        var ship = Prefab("ship", 10, new Vector3(2, 1.5f, 2));
         ship.AddComponent<Ship>();
         list[(int)WorldManager.CRAFT_ITEM.ship] = ship;
         return list;

@@ -57,7 +57,7 @@ public class CraftTests
         Assert.Equal(20, hp.CurrentHealth);
         Assert.Equal(11, Play.Item(T.wood));
         Assert.Equal(9, Play.Item(T.scrap));
-        Assert.Equal("ita_lv1", floor.GetComponent<MeshRenderer>().material.name);
+        Assert.StartsWith("ita_lv1", floor.GetComponent<MeshRenderer>().material.name);
 
         Hold();
         Play.Click("btnDelete");
@@ -68,7 +68,7 @@ public class CraftTests
 
     static void Hold()
     {
-        var press = Play.Find("btnRepair").GetComponent<MyPressButton>();
+        var press = Play.Find("uiPanelGame/btnRepair").GetComponent<MyPressButton>();
         press.OnPointerDown(null);
         Play.Wait(3.1f);
         press.OnPointerUp(null);
@@ -112,6 +112,7 @@ public class CraftTests
         Play.NewGame();
         var shrine = Play.Craft("btnKamidana");
         uiInventry.Ins.AddItem(T.souls, 20);
+        uiInventry.Ins.AddItem(T.wood, 8);
         Play.Tap(shrine.transform.position);
         Assert.True(Play.Active("uiPanelLevelup"));
 

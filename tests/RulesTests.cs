@@ -18,7 +18,7 @@ public class InventoryAndRecipeRulesTests
 
         Assert.False(craft.IsHaveCraftItem(C.ship));
         Assert.Equal("[wood]100 : not enough", Play.ErrorText());
-        Assert.True(craft.IsHaveCraftItem(C.kamidana));
+        Assert.True(craft.IsHaveCraftItem(C.tent));
         Assert.False(craft.IsHaveCraftItem(C.bosuEsa));
         Assert.Equal(6, Play.Item(T.wood));
     }

@@ -10,6 +10,7 @@ public class SaveTests
         Play.NewGame();
         var wall = Play.Craft("btnWall");
         wall.GetComponent<CraftObjLevel>()._level = 1;
+        wall.GetComponent<vp_DamageHandler>().MaxHealth = 20;
         wall.GetComponent<vp_DamageHandler>().CurrentHealth = 5;
         app.Ins._player.Rotate(0, 90, 0);
         var tent = Play.Craft("btnTent");

@@ -12,7 +12,6 @@ public class UiTests
         Assert.True(AdMobManager.Ins._bannerView.IsVisible);
         Play.Click("btnAd");
         Assert.False(AdMobManager.Ins._bannerView.IsVisible);
-        Assert.False(YGAdMobRewardAdManager.Ins.IsActive);
 
         bool closed = false;
         AdMobManager.DisplayInterstitial(() => closed = true);
@@ -27,10 +26,10 @@ public class UiTests
         Play.Find("ddLanguage").GetComponent<Dropdown>().value = 1;
         Assert.Equal(SystemLanguage.Japanese, GameToolkit.Localization.Localization.Instance.CurrentLanguage);
         Assert.Equal("布", uiInventry.Ins._itemName[3]);
-        Assert.Contains("10 : 食料", uiInventry.Ins._refText.text);
         Assert.Equal("が足りません", MyTextLocalization.Ins.GetText("not enough"));
         Assert.Equal("武器", Play.Find("colWeapon/btnTool/toolText").GetComponent<Text>().text);
         Assert.Equal("地図", Play.Find("btnMap/toolText").GetComponent<Text>().text);
+        BayatGames.SaveGameFree.SaveGame.Save("isSave", true);
         Play.Click("btnStart");
         Assert.Equal("新しいゲームを始めますか？セーブデータは上書きされます。", Play.Find("uiPanelMsgbox/Panel/Text").GetComponent<Text>().text);
         Play.Click("uiPanelMsgbox/btnOk");

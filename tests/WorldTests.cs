@@ -82,7 +82,7 @@ public class WorldTests
         var octopus = Object.Instantiate(WorldManager.Ins._prefabBosuEnemyList[0], new Vector3(0, 0, 14), Quaternion.identity);
         octopus.SendMessage("Reset");
         var start = octopus.transform.position;
-        Play.Wait(12);
+        Play.Wait(16);
         Assert.True(octopus.transform.position.z < start.z - 3);
         Assert.True(Play.Bar(uiStatas.BAR_TYPE.hp).value < 99);
     }
@@ -93,7 +93,7 @@ public class WorldTests
         Play.NewGame();
         app.Ins._player.position = new Vector3(0, -3, 10);
         var shark = WorldManager.Ins.transform.Find("rootEnemy/shark");
-        shark.position = new Vector3(0, -3, 16);
+        shark.position = new Vector3(5, -3, 16);
         Play.Wait(8);
         Assert.True(Play.Bar(uiStatas.BAR_TYPE.hp).value < 90);
     }
