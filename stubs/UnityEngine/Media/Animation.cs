@@ -32,7 +32,6 @@ namespace UnityEngine
         internal string name;
         public int fullPathHash { get; internal set; }
         public int shortNameHash { get; internal set; }
-        public float length { get; internal set; }
         public float normalizedTime { get; internal set; }
         public bool IsName(string name) =>
             this.name != null && (name == this.name || name == Animator.BaseLayer + "." + this.name);
@@ -84,7 +83,6 @@ namespace UnityEngine
                 name = _state,
                 fullPathHash = StringToHash(BaseLayer + "." + _state),
                 shortNameHash = StringToHash(_state),
-                length = len,
                 normalizedTime = len > 0 ? _time / len : 1f,
             };
         }

@@ -61,7 +61,7 @@ namespace UnityEngine.Playables
         }
 
         public double duration => m_PlayableAsset != null ? m_PlayableAsset.duration : 0;
-        public double time { get => _time; set => _time = _last = value; }
+        public double time => _time;
         // The current playback, or the last one after it ended.
         public PlayableGraph playableGraph => new PlayableGraph { director = this, id = _lastId };
 

@@ -75,8 +75,6 @@ namespace UnityEngine
             _pixels = new Color[width * height];
         }
 
-        public Color[] GetPixels() => (Color[])_pixels.Clone();
-
         public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
         {
             var block = new Color[blockWidth * blockHeight];
@@ -136,7 +134,6 @@ namespace UnityEngine
         public Material[] materials
         {
             get { for (int i = 0; i < m_Materials.Length; i++) Own(i); return sharedMaterials; }
-            set => sharedMaterials = value;
         }
 
         Material Own(int i)
@@ -166,7 +163,5 @@ namespace UnityEngine
             if (index < 0 || index >= m_Positions.Length) { Debug.LogError("LineRenderer.SetPosition index out of bounds!"); return; }
             m_Positions[index] = position;
         }
-
-        public Vector3 GetPosition(int index) => m_Positions[index];
     }
 }
