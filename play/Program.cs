@@ -13,7 +13,8 @@ using UnityEngine.UI;
 public static class Program
 {
     const string Help = @"commands:
-  click NAME              click the active button NAME (a name or a path end such as colCraft/btnTool)
+  click NAME              click the active button NAME (a name or a path end such as colCraft/btnTool),
+                          or a dropdown's option as DROPDOWN/OPTION (ddLanguage/英語)
   hold NAME SECONDS       hold a long-press button
   tap X Y                 tap the screen at pixel X,Y
   move FORWARD RIGHT SECONDS   walk (or swim) by the axes, each -1..1
@@ -61,7 +62,8 @@ public static class Program
             case "look": Console.Write(Look()); break;
             case "click":
                 var button = FindButtons(b => Matches(b.transform, w[1])).LastOrDefault();
-                if (button == null) { Console.WriteLine("no active button " + w[1]); break; }
+                if (button == null && !PickOption(string.Join(" ", w.Skip(1)))) Console.WriteLine("no active button " + w[1]);
+                if (button == null) break;
                 Input.SetMousePosition(button.transform.position);
                 button.onClick.Invoke();
                 Engine.Frame();
@@ -116,6 +118,20 @@ public static class Program
     static IEnumerable<Button> FindButtons(Func<Button, bool> match)
     {
         return AllUi().Select(t => t.GetComponent<Button>()).Where(b => b != null && b.gameObject.activeInHierarchy && b.interactable && match(b));
+    }
+
+    // A dropdown's option is clicked as DROPDOWN/OPTION, e.g. ddLanguage/英語.
+    static bool PickOption(string name)
+    {
+        int slash = name.LastIndexOf('/');
+        if (slash < 0) return false;
+        var dropdown = AllUi().Select(t => t.GetComponent<Dropdown>())
+            .LastOrDefault(d => d != null && d.gameObject.activeInHierarchy && Matches(d.transform, name.Substring(0, slash)));
+        int index = dropdown == null ? -1 : dropdown.options.FindIndex(o => o.text == name.Substring(slash + 1));
+        if (index < 0) return false;
+        dropdown.value = index;
+        Engine.Frame();
+        return true;
     }
 
     static string Path(Transform t) => t.parent == null ? t.name : Path(t.parent) + "/" + t.name;

@@ -533,6 +533,8 @@ public static class MainScene
         waterPanel.AddComponent<Image>().color = new Color(0, 0.3f, 0.8f, 0.4f);
         waterScreen._refWaterScreenPanel = waterPanel;
 
+        // The face dialog shows on the title; it lies under the other panels.
+        BuildDlg1(canvas);
         BuildGamePanel(canvas);
         BuildStatus(canvas);
         BuildInventory(canvas);
@@ -552,7 +554,6 @@ public static class MainScene
         BuildMap(canvas);
         BuildCraftObjMenu(canvas);
         BuildLevelup(canvas);
-        BuildDlg1(canvas);
         BuildMsgbox(canvas);
 
         var effects = Ui("uiEffectManager", canvas, 640, 360, 0, 0).gameObject.AddComponent<uiEffectManager>();
@@ -740,7 +741,6 @@ public static class MainScene
         dlg._refFaceImage.sprite = dlg._faceSpriteList[0];
         Btn("btnOk", panel.transform, 560, 260, "OK", dlg.OnBtnClick);
         Btn("btnCancel", panel.transform, 720, 260, "Cancel", dlg.OnBtnClick);
-        panel.SetActive(false);
     }
 
     static Sprite Face(string name)

@@ -119,7 +119,7 @@ public class CraftTests
         Play.Click("rootListContents/row (0)/Button");
         Assert.Equal(18, Play.Item(T.food));
         Assert.Equal(20, Play.Item(T.souls));
-        Play.Click("btnCancel");
+        Play.Click("uiPanelLevelup/btnCancel");
         Assert.Equal(8, Play.Item(T.food));
         Assert.Equal(30, Play.Item(T.souls));
 

@@ -70,7 +70,7 @@ public class UiTests
         Play.Start();
         var dlg = Play.Find("uiPanelDlg1");
         var face = dlg.GetComponent<uiPanelDlg1>()._refFaceImage;
-        dlg.SetActive(true);
+        Assert.True(dlg.activeSelf);
         Play.Click("uiPanelDlg1/btnOk");
         Assert.Equal("face_smile", face.sprite.name);
         Play.Wait(1.1f);

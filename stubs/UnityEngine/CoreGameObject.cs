@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine: GameObject (components, activation, tags, messages, scene membership).
 using System;
 using System.Collections.Generic;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -25,11 +24,8 @@ namespace UnityEngine
         void Init(string n) { name = n; sceneHandle = Engine.activeHandle; Engine.objects.Add(this); }
 
         public Transform transform => tr;
-        public GameObject gameObject => this;
-        public Scene scene => new Scene(tr.root.gameObject.sceneHandle);
         public bool activeSelf => active;
         public bool activeInHierarchy => active && !destroyed && (tr.par == null || tr.par.go.activeInHierarchy);
-        public bool CompareTag(string t) => tag == t;
 
         public void SetActive(bool value)
         {
@@ -42,22 +38,10 @@ namespace UnityEngine
         public Component AddComponent(Type type) => Engine.Attach(this, type);
         public T AddComponent<T>() where T : Component => (T)Engine.Attach(this, typeof(T));
 
-        public Component GetComponent(Type type) { foreach (var c in comps) if (type.IsInstanceOfType(c)) return c; return null; }
         public T GetComponent<T>() { foreach (var c in comps) if (c is T x) return x; return default; }
-        public Component[] GetComponents(Type type) => Collect<Component>(type, new List<GameObject> { this });
         public T[] GetComponents<T>() => Collect<T>(typeof(T), new List<GameObject> { this });
         public T GetComponentInChildren<T>(bool includeInactive = false) { var a = GetComponentsInChildren<T>(includeInactive); return a.Length > 0 ? a[0] : default; }
-        public Component GetComponentInChildren(Type type, bool includeInactive = false) { var a = GetComponentsInChildren(type, includeInactive); return a.Length > 0 ? a[0] : null; }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => Collect<T>(typeof(T), Tree(includeInactive));
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) => Collect<Component>(type, Tree(includeInactive));
-        public T GetComponentInParent<T>(bool includeInactive = false) { var a = GetComponentsInParent<T>(includeInactive); return a.Length > 0 ? a[0] : default; }
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            var l = new List<GameObject>();
-            for (var t = tr; t != null; t = t.par) if (includeInactive || t.go.activeInHierarchy) l.Add(t.go);
-            return Collect<T>(typeof(T), l);
-        }
-
         // This object and its descendants, depth first. The object itself is searched even when
         // inactive (uiPanelWait.DoWork, uiPanelGame.Setup rely on it); below it, objects switched
         // off by themselves are skipped unless asked for.
@@ -85,8 +69,6 @@ namespace UnityEngine
             Engine.Send(l, methodName, value, options);
         }
         public void SendMessageUpwards(string methodName, SendMessageOptions options) => SendMessageUpwards(methodName, null, options);
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => Engine.Send(Tree(false), methodName, value, options);
-        public void BroadcastMessage(string methodName, SendMessageOptions options) => BroadcastMessage(methodName, null, options);
 
         // Active objects of the loaded scenes; "a/b" matches a path ending.
         public static GameObject Find(string name)

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 
 namespace UnityEngine.SceneManagement
 {
@@ -11,7 +10,6 @@ namespace UnityEngine.SceneManagement
         readonly int handle;
         internal Scene(int handle) => this.handle = handle;
         public string name => handle == Engine.DontDestroyHandle ? "DontDestroyOnLoad" : handle == Engine.activeHandle ? Engine.activeName : "";
-        public bool isLoaded => handle == Engine.DontDestroyHandle || handle == Engine.activeHandle;
         // All roots, inactive ones too.
         public GameObject[] GetRootGameObjects() => Engine.Roots(handle).ToArray();
     }
@@ -26,12 +24,8 @@ namespace UnityEngine
 {
     public class TextAsset : Object
     {
-        readonly byte[] data;
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { this.text = text; data = Encoding.UTF8.GetBytes(text); }
-        internal TextAsset(byte[] bytes) { data = bytes; text = Encoding.UTF8.GetString(bytes).TrimStart('\uFEFF'); }
+        internal TextAsset(string text) => this.text = text;
         public string text { get; }
-        public byte[] bytes => data;
         public override string ToString() => text;
     }
 
@@ -40,17 +34,16 @@ namespace UnityEngine
         static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 
         // Text files under <app folder>/Resources/<path>.csv|.txt|.json load as TextAssets.
-        public static Object Load(string path) => Load(path, typeof(Object));
         public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
         public static Object Load(string path, Type systemTypeInstance)
         {
             if (!loaded.TryGetValue(path, out var asset))
             {
-                foreach (var ext in new[] { ".csv", ".txt", ".json", ".bytes" })
+                foreach (var ext in new[] { ".csv", ".txt", ".json" })
                 {
                     var file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ext);
                     if (!File.Exists(file)) continue;
-                    asset = new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileName(path) };
+                    asset = new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) };
                     loaded[path] = asset;
                     break;
                 }
@@ -68,6 +61,5 @@ namespace UnityEngine
             l.CopyTo(arr);
             return arr;
         }
-        public static T[] FindObjectsOfTypeAll<T>() where T : Object => (T[])FindObjectsOfTypeAll(typeof(T));
     }
 }

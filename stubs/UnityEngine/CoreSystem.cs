@@ -7,13 +7,11 @@ namespace UnityEngine
 {
     public static class Time
     {
-        static readonly System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
-        public static float realtimeSinceStartup => (float)clock.Elapsed.TotalSeconds;
 
         internal static void Advance(float dt)
         {
@@ -52,19 +50,9 @@ namespace UnityEngine
         internal static void Reset() { held.Clear(); down.Clear(); up.Clear(); axes.Clear(); mousePosition = Vector3.zero; }
 
         public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out var v) ? v : 0f;
-        public static float GetAxisRaw(string axisName) => GetAxis(axisName);
         public static bool GetButton(string buttonName) => held.Contains("button:" + buttonName);
-        public static bool GetButtonDown(string buttonName) => down.Contains("button:" + buttonName);
-        public static bool GetButtonUp(string buttonName) => up.Contains("button:" + buttonName);
-        public static bool GetKey(KeyCode key) => held.Contains(KeyName(key.ToString()));
         public static bool GetKeyDown(KeyCode key) => down.Contains(KeyName(key.ToString()));
-        public static bool GetKeyUp(KeyCode key) => up.Contains(KeyName(key.ToString()));
-        public static bool GetKey(string name) => held.Contains(KeyName(name));
         public static bool GetKeyDown(string name) => down.Contains(KeyName(name));
-        public static bool GetKeyUp(string name) => up.Contains(KeyName(name));
-        public static bool GetMouseButton(int button) => held.Contains("mouse:" + button);
-        public static bool GetMouseButtonDown(int button) => down.Contains("mouse:" + button);
-        public static bool GetMouseButtonUp(int button) => up.Contains("mouse:" + button);
     }
 
     public static class Screen
@@ -79,7 +67,6 @@ namespace UnityEngine
         static string dataDir;
         public static int targetFrameRate { get; set; } = -1;
         public static bool isPlaying => true;
-        public static bool isEditor => false;
         public static event Action quitting;
         public static SystemLanguage systemLanguage =>
             (Environment.GetEnvironmentVariable("LANG") ?? "").StartsWith("ja", StringComparison.OrdinalIgnoreCase) ? SystemLanguage.Japanese : SystemLanguage.English;
@@ -88,7 +75,6 @@ namespace UnityEngine
             get => dataDir ??= Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create) is var d && d != "" ? d : Path.GetTempPath(), "RaftGame");
             set => dataDir = value;
         }
-        public static string dataPath => AppContext.BaseDirectory;
 
         // Ends the host loop.
         public static void Quit()
@@ -106,14 +92,7 @@ namespace UnityEngine
     {
         static string Text(object m) => m == null ? "Null" : m.ToString();
         public static void Log(object message) => Console.Out.WriteLine(Text(message));
-        public static void Log(object message, Object context) => Log(message);
-        public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
         public static void LogWarning(object message) => Console.Out.WriteLine("Warning: " + Text(message));
-        public static void LogWarning(object message, Object context) => LogWarning(message);
         public static void LogError(object message) => Console.Out.WriteLine("Error: " + Text(message));
-        public static void LogError(object message, Object context) => LogError(message);
-        public static void LogException(Exception exception) => LogError(exception);
-        public static void Assert(bool condition) { if (!condition) LogError("Assertion failed"); }
-        public static void Assert(bool condition, object message) { if (!condition) LogError(message); }
     }
 }

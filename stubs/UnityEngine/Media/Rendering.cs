@@ -131,10 +131,7 @@ namespace UnityEngine
             set => sharedMaterial = value;
         }
 
-        public Material[] materials
-        {
-            get { for (int i = 0; i < m_Materials.Length; i++) Own(i); return sharedMaterials; }
-        }
+        public Material[] materials { get { for (int i = 0; i < m_Materials.Length; i++) Own(i); return sharedMaterials; } }
 
         Material Own(int i)
         {
