@@ -14,7 +14,7 @@ public static class Program
 {
     const string Help = @"commands:
   click NAME              click the active button NAME (a name or a path end such as colCraft/btnTool),
-                          or a dropdown's option as DROPDOWN/OPTION (ddLanguage/英語)
+                          or a dropdown's option as DROPDOWN/OPTION (ddLanguage/日本語)
   hold NAME SECONDS       hold a long-press button
   tap X Y                 tap the screen at pixel X,Y
   move FORWARD RIGHT SECONDS   walk (or swim) by the axes, each -1..1
@@ -120,7 +120,7 @@ public static class Program
         return AllUi().Select(t => t.GetComponent<Button>()).Where(b => b != null && b.gameObject.activeInHierarchy && b.interactable && match(b));
     }
 
-    // A dropdown's option is clicked as DROPDOWN/OPTION, e.g. ddLanguage/英語.
+    // A dropdown's option is clicked as DROPDOWN/OPTION, e.g. ddLanguage/日本語.
     static bool PickOption(string name)
     {
         int slash = name.LastIndexOf('/');

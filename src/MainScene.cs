@@ -654,7 +654,7 @@ public static class MainScene
     static void BuildMenu(Transform canvas)
     {
         var menu = Panel("uiPanelMenu", canvas, false).AddComponent<uiPanelMenu>();
-        Label("txtTitle", menu.transform, 640, 560, "RAFT");
+        Label("txtTitle", menu.transform, 640, 560, "Title");
         string[] buttons = { "btnStart", "btnContinue", "btnHelp", "btnAd", "btnExit" };
         string[] labels = { "New game", "Continue", "Help", "Watch an ad", "Exit" };
         for (int i = 0; i < buttons.Length; i++)
@@ -663,7 +663,7 @@ public static class MainScene
         }
         var language = Ui("ddLanguage", menu.transform, 640, 120, 200, 40).gameObject;
         language.AddComponent<Dropdown>();
-        Engine.SetSerialized(language.AddComponent<LocalizationDropdown>(), "m_Languages", Say("English", "英語"));
+        Engine.SetSerialized(language.AddComponent<LocalizationDropdown>(), "m_Languages", Say("English", "日本語"));
     }
 
     static void BuildPages<T>(string name, Transform canvas, bool active, Action<T, GameObject> onClick, params string[] pages) where T : MonoBehaviour

@@ -69,23 +69,5 @@ namespace UnityEngine
             Engine.Send(l, methodName, value, options);
         }
         public void SendMessageUpwards(string methodName, SendMessageOptions options) => SendMessageUpwards(methodName, null, options);
-
-        // Active objects of the loaded scenes; "a/b" matches a path ending.
-        public static GameObject Find(string name)
-        {
-            var parts = name.Trim('/').Split('/');
-            foreach (var g in Engine.objects)
-            {
-                if (!g.activeInHierarchy) continue;
-                var t = g.tr;
-                int i = parts.Length - 1;
-                while (i >= 0 && t != null && t.go.name == parts[i]) { t = t.par; i--; }
-                if (i < 0 && (!name.StartsWith("/") || t == null)) return g;
-            }
-            return null;
-        }
-        public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.objects.FindAll(g => g.activeInHierarchy && g.tag == tag).ToArray();
-        public static GameObject FindGameObjectWithTag(string tag) => Engine.objects.Find(g => g.activeInHierarchy && g.tag == tag);
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
     }
 }
