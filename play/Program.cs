@@ -154,7 +154,8 @@ public static class Program
             if (!t.gameObject.activeInHierarchy) continue;
             var depth = Path(t).Count(ch => ch == '/');
             string indent = new string(' ', Math.Max(0, depth - 1) * 2);
-            if (depth == 1 && t.GetComponents<Component>().Length > 1) sb.AppendLine(indent + "[panel " + t.name + "]");
+            if (depth == 1 && t.GetComponents<Component>().Length > 1 && !t.name.EndsWith("Manager")) sb.AppendLine(indent + "[panel " + t.name + "]");
+            if (depth > 1 && Path(t).Contains("/HpBarManager/")) continue;
             var button = t.GetComponent<Button>();
             if (button != null)
             {
@@ -183,16 +184,26 @@ public static class Program
             foreach (var root in SceneManager.GetActiveScene().GetRootGameObjects())
             {
                 if (root.name == "Canvas" || !root.activeInHierarchy) continue;
-                foreach (var r in root.GetComponentsInChildren<Renderer>())
-                {
-                    var s = cam.WorldToScreenPoint(r.transform.position);
-                    if (s.z <= 0 || s.z > 80 || s.x < 0 || s.x > Screen.width || s.y < 0 || s.y > Screen.height) continue;
-                    seen.Add((s.z, r.name + " at pixel (" + s.x.ToString("0", Inv) + ", " + s.y.ToString("0", Inv) + "), " + s.z.ToString("0.0", Inv) + " away"));
-                }
+                foreach (var r in root.GetComponentsInChildren<Renderer>()) Seen(seen, cam, r.transform, r.name);
             }
+            // HP bars and popup texts stand at world positions.
+            var bars = AllUi().FirstOrDefault(t => t.name == "HpBarManager");
+            if (bars != null)
+                foreach (Transform bar in bars)
+                    if (bar.gameObject.activeSelf)
+                        Seen(seen, cam, bar, "hp bar " + ((RectTransform)bar.GetChild(0).GetChild(0)).sizeDelta.x.ToString("0", Inv) + "% wide");
+            foreach (var popup in UnityEngine.Object.FindObjectsOfType<MoveUpAndFadeOut>())
+                Seen(seen, cam, popup.transform, "popup \"" + popup.GetComponent<Text>().text + "\"");
             foreach (var s in seen.OrderBy(x => x.dist).Take(25)) sb.AppendLine("  " + s.line);
         }
         return sb.ToString();
+    }
+
+    static void Seen(List<(float, string)> seen, Camera cam, Transform t, string what)
+    {
+        var s = cam.WorldToScreenPoint(t.position);
+        if (s.z <= 0 || s.z > 80 || s.x < 0 || s.x > Screen.width || s.y < 0 || s.y > Screen.height) return;
+        seen.Add((s.z, what + " at pixel (" + s.x.ToString("0", Inv) + ", " + s.y.ToString("0", Inv) + "), " + s.z.ToString("0.0", Inv) + " away"));
     }
 
     static string Fmt(Vector3 v) => "(" + v.x.ToString("0.0", Inv) + ", " + v.y.ToString("0.0", Inv) + ", " + v.z.ToString("0.0", Inv) + ")";

@@ -9,7 +9,6 @@ namespace UnityEngine.SceneManagement
     {
         readonly int handle;
         internal Scene(int handle) => this.handle = handle;
-        public string name => handle == Engine.DontDestroyHandle ? "DontDestroyOnLoad" : handle == Engine.activeHandle ? Engine.activeName : "";
         // All roots, inactive ones too.
         public GameObject[] GetRootGameObjects() => Engine.Roots(handle).ToArray();
     }

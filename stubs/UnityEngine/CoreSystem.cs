@@ -66,7 +66,6 @@ namespace UnityEngine
     {
         static string dataDir;
         public static int targetFrameRate { get; set; } = -1;
-        public static bool isPlaying => true;
         public static event Action quitting;
         public static SystemLanguage systemLanguage =>
             (Environment.GetEnvironmentVariable("LANG") ?? "").StartsWith("ja", StringComparison.OrdinalIgnoreCase) ? SystemLanguage.Japanese : SystemLanguage.English;

@@ -13,7 +13,6 @@ namespace UnityEngine
         internal static readonly List<Component> comps = new List<Component>();
         internal static readonly List<Coroutine> routines = new List<Coroutine>();
         internal static int activeHandle = 1;
-        internal static string activeName = "";
         internal static bool building;
         static int nextHandle = 2, serial;
         static List<Component> order;
@@ -32,14 +31,13 @@ namespace UnityEngine
             scenes[name] = build;
             foreach (var g in Roots(activeHandle)) DestroyNow(g);
             activeHandle = nextHandle++;
-            activeName = name;
             building = true;
             try { build(); } finally { building = false; }
             var wake = comps.FindAll(c => !c.awoken && c.go.activeInHierarchy && c.go.transform.root.go.sceneHandle == activeHandle);
             foreach (var c in Sort(wake)) Activate(c);
         }
 
-        // Loads a scene built before by name (Application.LoadLevel); at frame end when inside a frame.
+        // Loads a scene built before, by name (Application.LoadLevel), at the end of the frame.
         internal static void LoadKnownScene(string name)
         {
             if (!scenes.ContainsKey(name)) { Debug.LogError("Scene '" + name + "' couldn't be loaded"); return; }
@@ -81,7 +79,7 @@ namespace UnityEngine
             foreach (var c in comps) c.destroyed = true;
             objects.Clear(); comps.Clear(); routines.Clear(); doomed.Clear(); scenes.Clear();
             order = null; loadNext = null; building = false; QuitRequested = false;
-            activeHandle = nextHandle++; activeName = "";
+            activeHandle = nextHandle++;
             Time.Reset(); Input.Reset(); Screen.SetResolution(1280, 720, false); Application.Reset();
         }
 
