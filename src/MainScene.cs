@@ -518,6 +518,7 @@ public static class MainScene
         var clearDirector = clearBoss.AddComponent<PlayableDirector>();
         clearDirector.playableAsset = clearTimeline;
         clearDirector.playOnAwake = false;
+        clearDirector.extrapolationMode = DirectorWrapMode.None;
         clearBoss.SetActive(false);
     }
     #endregion

@@ -71,7 +71,7 @@ namespace UnityEngine
             (Environment.GetEnvironmentVariable("LANG") ?? "").StartsWith("ja", StringComparison.OrdinalIgnoreCase) ? SystemLanguage.Japanese : SystemLanguage.English;
         public static string persistentDataPath
         {
-            get => dataDir ??= Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create) is var d && d != "" ? d : Path.GetTempPath(), "RaftGame");
+            get => dataDir ??= Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create) is var d && d != "" ? d : Path.GetTempPath(), "SeaSurvivalGame");
             set => dataDir = value;
         }
 
