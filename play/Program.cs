@@ -54,6 +54,9 @@ public static class Program
 
     static void Run(string[] w)
     {
+        // Names may hold spaces ("btnTab (1)"): a name is every word after the command, but for
+        // hold's last word, the seconds.
+        string name = string.Join(" ", w.Skip(1).Take(w[0] == "hold" ? w.Length - 2 : w.Length));
         switch (w[0])
         {
             case "help": Console.WriteLine(Help); break;
@@ -61,8 +64,8 @@ public static class Program
             case "wait": Engine.Run(F(w[1])); break;
             case "look": Console.Write(Look()); break;
             case "click":
-                var button = FindButtons(b => Matches(b.transform, w[1])).LastOrDefault();
-                if (button == null && !PickOption(string.Join(" ", w.Skip(1)))) Console.WriteLine("no active button " + w[1]);
+                var button = FindButtons(b => Matches(b.transform, name)).LastOrDefault();
+                if (button == null && !PickOption(name)) Console.WriteLine("no active button " + name);
                 if (button == null) break;
                 Input.SetMousePosition(button.transform.position);
                 button.onClick.Invoke();
@@ -76,11 +79,11 @@ public static class Program
                 Engine.Frame();
                 break;
             case "hold":
-                var target = AllUi().LastOrDefault(t => t.gameObject.activeInHierarchy && Matches(t, w[1]) && t.GetComponent<IPointerDownHandler>() != null);
-                if (target == null) { Console.WriteLine("no active long-press button " + w[1]); break; }
+                var target = AllUi().LastOrDefault(t => t.gameObject.activeInHierarchy && Matches(t, name) && t.GetComponent<IPointerDownHandler>() != null);
+                if (target == null) { Console.WriteLine("no active long-press button " + name); break; }
                 var data = new PointerEventData(null);
                 foreach (var h in target.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
-                Engine.Run(F(w[2]));
+                Engine.Run(F(w[w.Length - 1]));
                 foreach (var h in target.GetComponents<IPointerUpHandler>()) h.OnPointerUp(data);
                 Engine.Frame();
                 break;
