@@ -213,7 +213,7 @@ public static class MainScene
         breakTex._texBreak03 = sets[3];
         breakTex._texBreak04 = sets[4];
         breakTex._texBreak05 = sets[5];
-        var body = Go("body", girl.transform);
+        var body = Go("girlBody", girl.transform);
         body.AddComponent<SkinnedMeshRenderer>().sharedMaterials = new[] { new Material(_plainMaterial) { name = "fuku", mainTexture = sets[0][0] } };
 
         var pullUp = girl.AddComponent<PlayableDirector>();

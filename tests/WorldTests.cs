@@ -56,6 +56,8 @@ public class WorldTests
         Assert.Equal(2, app.Ins._girl.GetComponent<BreakTexChanger>()._nowIdx);
         var toPlayer = app.Ins._player.position - app.Ins._girl.position;
         Assert.True(Vector3.Distance(new Vector3(toPlayer.x, 0, toPlayer.z).normalized, app.Ins._girl.forward) < 0.02f);
+        var look = app.Ins._player.Find("FPSCamera").forward;
+        Assert.True(Vector3.Distance(new Vector3(-toPlayer.x, 0, -toPlayer.z).normalized, new Vector3(look.x, 0, look.z).normalized) < 0.02f);
     }
 
     [Fact]
