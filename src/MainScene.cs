@@ -277,9 +277,10 @@ public static class MainScene
         for (int i = 0; i < 5; i++)
         {
             var pos = Go("bosuPosition (" + i + ")", bosuPositions).transform;
-            // Each outpost sends an octopus wave and a shark wave; later outposts send more.
-            AddWave(pos, new Vector3(8, 0, 8), 0, 1 + i / 2);
-            AddWave(pos, new Vector3(-8, -3, 8), 2, 1 + i / 2);
+            // Each outpost sends an octopus wave and a shark wave, the kinds taking turns; later
+            // outposts send more.
+            AddWave(pos, new Vector3(8, 0, 8), i % 2, 1 + i / 2);
+            AddWave(pos, new Vector3(-8, -3, 8), 2 + i % 2, 1 + i / 2);
         }
         Go("rootBosuEnemy", wm.transform);
 

@@ -90,6 +90,25 @@ public class WorldTests
     }
 
     [Fact]
+    public void ThrowingOctopus_LobsABallThatLandsOnThePlayer()
+    {
+        Play.NewGame();
+        var octopus = Object.Instantiate(WorldManager.Ins._prefabBosuEnemyList[1], new Vector3(0, 0, 8), Quaternion.identity);
+        octopus.SendMessage("Reset");
+        ThrowBall ball = null;
+        for (int i = 0; i < 100 && ball == null; i++)
+        {
+            Play.Wait(0.1f);
+            ball = Object.FindObjectOfType<ThrowBall>();
+        }
+        Play.Wait(0.3f);
+        Assert.True(ball.transform.position.y > 3);
+        Play.Wait(1.5f);
+        Assert.True(ball == null);
+        Assert.True(Play.Bar(uiStatas.BAR_TYPE.hp).value < 95);
+    }
+
+    [Fact]
     public void Shark_InTheWater_AttacksThePlayer()
     {
         Play.NewGame();
