@@ -55,10 +55,20 @@ public class UtilityTests
     public void ObfuscatorDemos_CoroutinesRunOut_TheGuiLoadsAndQuits()
     {
         Play.Start();
-        var demo = new GameObject("demo").AddComponent<DemoMonoBehaviour>();
-        new GameObject("net").AddComponent<DemoNetworkBehaviour>();
-        Play.Wait(1);
-        Assert.NotNull(demo);
+        var log = new System.IO.StringWriter();
+        var console = System.Console.Out;
+        System.Console.SetOut(log);
+        try
+        {
+            new GameObject("demo").AddComponent<DemoMonoBehaviour>();
+            new GameObject("net").AddComponent<DemoNetworkBehaviour>();
+            Play.Wait(1);
+        }
+        finally
+        {
+            System.Console.SetOut(console);
+        }
+        Assert.DoesNotContain("Error", log.ToString());
         var gui = new GameObject("gui").AddComponent<DemoGui>();
         Engine.QuitRequested = false;
         gui.EndGame_OnClick();
