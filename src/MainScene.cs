@@ -277,10 +277,10 @@ public static class MainScene
         for (int i = 0; i < 5; i++)
         {
             var pos = Go("bosuPosition (" + i + ")", bosuPositions).transform;
-            // Each outpost sends an octopus wave and a shark wave, the kinds taking turns; later
-            // outposts send more.
-            AddWave(pos, new Vector3(8, 0, 8), i % 2, 1 + i / 2);
-            AddWave(pos, new Vector3(-8, -3, 8), 2 + i % 2, 1 + i / 2);
+            // Each outpost sends a wave of each octopus kind, which walk onto the outpost where
+            // arrow turrets reach them; later outposts send more.
+            AddWave(pos, new Vector3(8, 0, 8), 0, 1 + i / 2);
+            AddWave(pos, new Vector3(-8, 0, 8), 1, 1 + i / 2);
         }
         Go("rootBosuEnemy", wm.transform);
 
@@ -312,11 +312,15 @@ public static class MainScene
         world._prefabBosuEnemyList = new[] { Octopus("octopus", 0), Octopus("octopusThrow", 4), Shark("shark", false), Shark("shark02", true) };
         world._prefabSakana = Fish("sakana", _prefabs);
 
-        // One shark keeps near the player, and fish swim about.
-        var shark = Shark("shark", false);
-        shark.transform.SetParent(rootEnemy, false);
-        shark.transform.position = new Vector3(0, -5, 20);
-        shark.AddComponent<AISharkSpawn>()._refPlayer = player;
+        // A shark keeps near the player, another circles the player, and fish swim about. Only
+        // one is kept near, so the two are never put in one place and bite each other.
+        foreach (var circling in new[] { false, true })
+        {
+            var shark = Shark(circling ? "shark02" : "shark", circling);
+            shark.transform.SetParent(rootEnemy, false);
+            shark.transform.position = new Vector3(circling ? 20 : 0, -5, 20);
+            if (!circling) shark.AddComponent<AISharkSpawn>()._refPlayer = player;
+        }
         for (int i = 0; i < 3; i++)
         {
             Fish("sakana (" + i + ")", rootEnemy).transform.position = new Vector3(i * 6 - 6, -3, 12);
