@@ -362,7 +362,7 @@ public static class MainScene
         arrow.AddComponent<Rigidbody>().useGravity = false;
         arrow.AddComponent<Arrow>();
         var shotPos = Go("shotPosition", arrowBox.transform);
-        shotPos.transform.localPosition = new Vector3(0, 0.5f, 1f);
+        shotPos.transform.localPosition = new Vector3(0, 0, 1f);
         var turret = arrowBox.AddComponent<AIArrowBox>();
         turret._prefabArrow = arrow;
         turret._refShotPosition = shotPos.transform;
@@ -427,7 +427,7 @@ public static class MainScene
 
     static GameObject Octopus(string name, int aiMode)
     {
-        var go = Enemy(name, new Vector3(2, 2, 2), 10);
+        var go = Enemy(name, new Vector3(2, 3, 2), 10);
         go.AddComponent<Animator>().runtimeAnimatorController = Controller("octopus", ("idle", null, 0),
             ("attack1up", "attack1down", 0.5f), ("attack1down", "idle", 0.5f),
             ("attack5up", "attack5down", 0.5f), ("attack5down", "idle", 0.5f));
@@ -439,10 +439,10 @@ public static class MainScene
         shot.AddComponent<EnemyShot1>()._speed = 4;
         var sender = shot.AddComponent<EnemyAttackSender>();
         sender._hitAndDel = true;
-        sender._damage = 5;
+        sender._damage = 2;
         var ball = Box("ball", _prefabs, 0, Vector3.one * 0.6f, true, true);
         ball.AddComponent<ThrowBall>();
-        ball.AddComponent<EnemyAttackSender>()._damage = 10;
+        ball.AddComponent<EnemyAttackSender>()._damage = 5;
 
         var tako = go.AddComponent<AIEnemyTako>();
         tako._AIMode = aiMode;
