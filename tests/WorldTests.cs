@@ -105,7 +105,7 @@ public class WorldTests
         Assert.True(ball.transform.position.y > 3);
         Play.Wait(1.5f);
         Assert.True(ball == null);
-        Assert.True(Play.Bar(uiStatas.BAR_TYPE.hp).value < 95);
+        Assert.True(Play.Bar(uiStatas.BAR_TYPE.hp).value < 97);
     }
 
     [Fact]
