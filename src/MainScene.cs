@@ -588,8 +588,9 @@ public static class MainScene
     {
         var panel = Panel("uiPanelGame", canvas, false);
         // The touch area lies under the rest of the panel, so it is its first child.
-        Btn("touchArea", panel.transform, 640, 360, null, null).onClick.AddListener(() => uiPanelGame.Ins.OnScreenTouch());
-        ((RectTransform)panel.transform.Find("touchArea")).sizeDelta = new Vector2(1280, 720);
+        var touch = Btn("touchArea", panel.transform, 640, 360, null, null);
+        touch.onClick.AddListener(() => uiPanelGame.Ins.OnScreenTouch());
+        ((RectTransform)touch.transform).sizeDelta = new Vector2(1280, 720);
 
         var bar = Ui("rootToolBar", panel.transform, 640, 40, 1280, 80);
         string[][] rows =

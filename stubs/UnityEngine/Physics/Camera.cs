@@ -40,7 +40,7 @@ namespace UnityEngine
         {
             var r = transform.rotation;
             var p = position - transform.position;
-            float x = Box.Dot(p, r * new Vector3(1f, 0f, 0f)), y = Box.Dot(p, r * new Vector3(0f, 1f, 0f)), z = Box.Dot(p, r * new Vector3(0f, 0f, 1f));
+            float x = Vector3.Dot(p, r * new Vector3(1f, 0f, 0f)), y = Vector3.Dot(p, r * new Vector3(0f, 1f, 0f)), z = Vector3.Dot(p, r * new Vector3(0f, 0f, 1f));
             float k = z * TanHalf;
             return new Vector3((x / (k * aspect) + 1f) * 0.5f * pixelWidth, (y / k + 1f) * 0.5f * pixelHeight, z);
         }

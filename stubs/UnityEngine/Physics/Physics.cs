@@ -17,7 +17,7 @@ namespace UnityEngine
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
         {
             hitInfo = default;
-            float len = MathF.Sqrt(Box.Dot(direction, direction));
+            float len = MathF.Sqrt(Vector3.Dot(direction, direction));
             if (len < 1e-8f) return false;
             var d = direction * (1f / len);
             bool found = false;
@@ -112,9 +112,6 @@ namespace UnityEngine
         public Box(Vector3 center, Vector3 x, Vector3 y, Vector3 z, Vector3 half)
         { c = center; ax = new[] { x, y, z }; h = new[] { half.x, half.y, half.z }; }
 
-        public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
-        static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
-
         // Slab test; the entry distance and the normal of the entered face.
         public bool Ray(Vector3 o, Vector3 d, out float t, out Vector3 n)
         {
@@ -123,7 +120,7 @@ namespace UnityEngine
             var p = o - c;
             for (int i = 0; i < 3; i++)
             {
-                float e = Dot(ax[i], p), f = Dot(ax[i], d);
+                float e = Vector3.Dot(ax[i], p), f = Vector3.Dot(ax[i], d);
                 if (MathF.Abs(f) < 1e-9f) { if (MathF.Abs(e) > h[i]) return false; continue; }
                 float t1 = (-h[i] - e) / f, t2 = (h[i] - e) / f;
                 if (Math.Min(t1, t2) > tmin) { tmin = Math.Min(t1, t2); axis = i; sign = f > 0f ? -1f : 1f; }
@@ -141,12 +138,12 @@ namespace UnityEngine
             var d = b.c - c;
             for (int k = 0; k < 15; k++)
             {
-                var l = k < 3 ? ax[k] : k < 6 ? b.ax[k - 3] : Cross(ax[(k - 6) / 3], b.ax[(k - 6) % 3]);
-                float len = MathF.Sqrt(Dot(l, l));
+                var l = k < 3 ? ax[k] : k < 6 ? b.ax[k - 3] : Vector3.Cross(ax[(k - 6) / 3], b.ax[(k - 6) % 3]);
+                float len = MathF.Sqrt(Vector3.Dot(l, l));
                 if (len < 1e-5f) continue;
                 float ra = 0f, rb = 0f;
-                for (int i = 0; i < 3; i++) { ra += h[i] * MathF.Abs(Dot(ax[i], l)); rb += b.h[i] * MathF.Abs(Dot(b.ax[i], l)); }
-                if (MathF.Abs(Dot(d, l)) >= ra + rb - 1e-4f * len) return false;
+                for (int i = 0; i < 3; i++) { ra += h[i] * MathF.Abs(Vector3.Dot(ax[i], l)); rb += b.h[i] * MathF.Abs(Vector3.Dot(b.ax[i], l)); }
+                if (MathF.Abs(Vector3.Dot(d, l)) >= ra + rb - 1e-4f * len) return false;
             }
             return true;
         }
