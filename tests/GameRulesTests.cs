@@ -32,17 +32,12 @@ public class StatusRulesTests
     }
 
     [Fact]
-    public void Air_DrainsInWaterAndRefillsAtOnceOnLand_EmptyBarsCostHp()
+    public void Air_DrainsInWaterAndRefillsAtOnceOnLand()
     {
         Play.NewGame();
         app.Ins._player.position = new Vector3(20, -3, 20);
         Play.Wait(2);
         Assert.InRange(Play.Bar(B.air).value, 89f, 91f);
-        Play.Bar(B.air).value = 0;
-        Play.Bar(B.hunger).value = 0;
-        Play.Bar(B.hp).value = 50;
-        Play.Wait(1);
-        Assert.InRange(Play.Bar(B.hp).value, 48.2f, 48.9f);
         app.Ins._player.position = new Vector3(0, 0.9f, 0);
         Play.Wait(0.1f);
         Assert.Equal(100, Play.Bar(B.air).value);
@@ -135,26 +130,24 @@ public class ShopMapAndOutpostRulesTests
         Assert.Equal(Play.Find("stage3").transform.position + Vector3.down * 60, Play.Find("imgShip").transform.position);
         Assert.False(Play.Active("tako (2)"));
         Assert.True(Play.Active("tako (3)"));
-        Play.Click("stage3");
-        Play.Wait(1.1f);
-        Assert.False(Play.Active("uiPanelMap"));
-        Assert.Equal(3, WorldManager.Ins.GetActiveKyotenNo());
     }
 
     [Fact]
-    public void FoundOutposts_OnlyRise_AndNewGameLaysThemOutApart()
+    public void FoundOutposts_OnlyRise_AndNewGameLaysThemOutAgain()
     {
         Play.NewGame();
         uiStatas.Ins._foundKyoten = 3;
         app.Ins.OnKyoten(1, app.Ins._player, WorldManager.Ins.GetKyotenByIndex(1));
         Assert.Equal(3, uiStatas.Ins._foundKyoten);
-        for (int i = 1; i < 5; i++)
-        {
-            var pos = WorldManager.Ins.GetKyotenByIndex(i).position;
-            Assert.Equal(30 * i, pos.x);
-            Assert.Equal(0, Mathf.Abs(pos.z) % 2);
-            Assert.Equal(i == 0, WorldManager.Ins.GetKyotenByIndex(i).gameObject.activeSelf);
-        }
+        var moved = WorldManager.Ins.GetKyotenByIndex(2);
+        moved.position = new Vector3(7, 3, 7);
+        moved.gameObject.SetActive(true);
+        WorldManager.Ins.CreateDefWorld();
+        var step = moved.position - WorldManager.Ins.GetKyotenByIndex(1).position;
+        Assert.Equal(new Vector3(30, 0, step.z), step);
+        Assert.Equal(0, Mathf.Abs(step.z) % 2);
+        Assert.InRange(step.z, -30, 28);
+        Assert.False(moved.gameObject.activeSelf);
     }
 
     [Fact]

@@ -13,9 +13,16 @@ public class UiTests
         Play.Click("btnAd");
         Assert.False(AdMobManager.Ins._bannerView.IsVisible);
 
-        bool closed = false;
-        AdMobManager.DisplayInterstitial(() => closed = true);
-        Assert.True(closed);
+        var interstitial = typeof(AdMobManager).GetField("_interstitial", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        var loaded = interstitial.GetValue(AdMobManager.Ins);
+        Play.Click("btnStart");
+        Play.Wait(0.2f);
+        while (Play.Active("uiPanelOp")) { Play.Click("uiPanelOp/btnNext"); Play.Wait(0.2f); }
+        uiInventry.Ins.AddItem(uiInventry.ITEM_TYPE.food, 1);
+        Play.Click("btnExit");
+        Play.Click("uiPanelMsgbox/btnOk");
+        Assert.True(Play.Active("uiPanelMenu"));
+        Assert.NotSame(loaded, interstitial.GetValue(AdMobManager.Ins));
     }
 
     [Fact]

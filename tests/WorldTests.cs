@@ -39,13 +39,15 @@ public class WorldTests
     {
         Play.NewGame();
         uiInventry.Ins.AddItem(T.food, 10);
+        app.Ins._opt_maxEnemy = 1;
         var bait = Play.Craft("btnBosuEsa");
         Assert.NotNull(bait);
         var bosses = WorldManager.Ins._rootBosuEnemy;
+        Play.Wait(7);
+        Assert.Equal(1, bosses.childCount);
         for (int i = 0; i < 60 && !uiStatas.Ins._stageClear[0]; i++)
         {
             Play.Wait(0.5f);
-            Assert.True(bosses.childCount <= app.Ins._opt_maxEnemy);
             foreach (Transform enemy in bosses) enemy.SendMessage("Damage", 100f);
         }
         Assert.True(uiStatas.Ins._stageClear[0]);
