@@ -137,7 +137,7 @@ public class CraftTests
     }
 
     [Fact]
-    public void Ship_OpensTheMap_AStageWarpsThere_TheSameStageJustCloses()
+    public void Ship_OpensTheMap_AStageWarpsOntoItsOutpost_TheSameStageJustCloses()
     {
         Play.NewGame();
         uiInventry.Ins.AddItem(T.wood, 100);
@@ -150,6 +150,7 @@ public class CraftTests
         Assert.True(app.Ins.IsGameMode());
         Assert.False(Play.Active("uiPanelMap"));
 
+        WorldManager.Ins.GetKyotenByIndex(2).gameObject.SetActive(true);
         Play.Tap(ship.transform.position);
         var ship2D = Play.Find("imgShip").transform;
         var button = Play.Find("stage2").transform.position;
@@ -158,7 +159,8 @@ public class CraftTests
         Assert.True(Vector3.Distance(button + Vector3.down * 60, ship2D.position) < 0.01f);
         Play.Wait(0.2f);
         var outpost = WorldManager.Ins.GetKyotenByIndex(2).position;
-        Assert.True(Vector3.Distance(new Vector3(outpost.x - 0.2f, 0, outpost.z + 0.5f), new Vector3(app.Ins._player.position.x, 0, app.Ins._player.position.z)) < 0.01f);
+        Assert.True(Vector3.Distance(outpost + new Vector3(-0.2f, 0.9f, 0.5f), app.Ins._player.position) < 0.01f);
+        Assert.False(app.Ins.IsPlayerInWater());
         Assert.True(app.Ins.IsGameMode());
     }
 

@@ -56,11 +56,11 @@ public class vp_FPInput : vp_Component
     }
 }
 
-// On land: walks, stands on Ground/CraftGround below, falls where there is none.
+// On land: walks, stands on Ground/CraftGround below or overlapping the body, falls where there is none.
 public class vp_FPInputET : vp_FPInput
 {
     const float Gravity = 9.8f, MaxFallSpeed = 20f;
-    const float StepUp = 0.5f, Snap = 0.2f; // how far above the feet ground is looked for, and below
+    const float Snap = 0.2f; // how far below the feet ground is looked for
 
     void OnEnable() => m_FallSpeed = 0f;
 
@@ -71,8 +71,9 @@ public class vp_FPInputET : vp_FPInput
         var cc = GetComponent<CharacterController>();
         float half = cc != null ? cc.height * 0.5f : 0f;
         float fall = Mathf.Min(m_FallSpeed + Gravity * dt, MaxFallSpeed);
-        var feet = new Vector3(p.x, p.y - half + StepUp, p.z);
-        if (Physics.Raycast(feet, Vector3.down, out RaycastHit hit, StepUp + Mathf.Max(Snap, fall * dt), LayerMask.GetMask("Ground", "CraftGround")))
+        // Looked for from the top of the body, so ground that the body overlaps pushes it out on top, as a CharacterController is.
+        var top = new Vector3(p.x, p.y + half, p.z);
+        if (Physics.Raycast(top, Vector3.down, out RaycastHit hit, half * 2f + Mathf.Max(Snap, fall * dt), LayerMask.GetMask("Ground", "CraftGround")))
         {
             p.y = hit.point.y + half;
             m_FallSpeed = 0f;
