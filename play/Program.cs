@@ -20,6 +20,7 @@ public static class Program
   move FORWARD RIGHT SECONDS   walk (or swim) by the axes, each -1..1
   swim UP SECONDS         rise (1) or dive (-1) in the water
   turn YAW PITCH          turn the player by degrees
+  fire                    press the attack button: the weapon hits what is at the screen centre (640,360)
   wait SECONDS            let time run
   look                    print the screen
   quit                    end";
@@ -99,6 +100,11 @@ public static class Program
                 Input.SetButton(axis, true);
                 Engine.Run(F(w[2]));
                 Input.SetButton(axis, false);
+                break;
+            case "fire":
+                Input.SetButton("Fire1", true);
+                Engine.Frame();
+                Input.SetButton("Fire1", false);
                 break;
             case "turn":
                 var player = app.Ins._player;
@@ -182,7 +188,8 @@ public static class Program
         if (cam != null)
         {
             var p = app.Ins._player;
-            sb.AppendLine("== world: player at " + Fmt(p.position) + " facing " + p.eulerAngles.y.ToString("0", Inv) + " deg" + (app.Ins.IsPlayerInWater() ? ", in the water" : ""));
+            sb.AppendLine("== world: player at " + Fmt(p.position) + " facing " + p.eulerAngles.y.ToString("0", Inv) + " deg" + (app.Ins.IsPlayerInWater() ? ", in the water" : "")
+                + ", weapon " + app.Ins.GetActiveWeapon() + ", bullets " + p.GetComponent<vp_PlayerInventory>().InternalUnitBanks[0].Count);
             var seen = new List<(float dist, string line)>();
             foreach (var root in SceneManager.GetActiveScene().GetRootGameObjects())
             {

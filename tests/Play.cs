@@ -78,6 +78,14 @@ static class Play
         return root.childCount > before ? root.GetChild(root.childCount - 1).gameObject : null;
     }
 
+    /// <summary>Presses the attack button for one frame.</summary>
+    public static void Fire()
+    {
+        Input.SetButton("Fire1", true);
+        Engine.Frame();
+        Input.SetButton("Fire1", false);
+    }
+
     public static void Look(float pitch) => app.Ins._player.Find("FPSCamera").GetComponent<vp_FPCamera>().SetRotation(new Vector2(pitch, app.Ins._player.eulerAngles.y));
 
     public static int Item(uiInventry.ITEM_TYPE type) => uiInventry.Ins.GetItem(type);

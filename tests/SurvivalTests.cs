@@ -34,6 +34,32 @@ public class SurvivalTests
     }
 
     [Fact]
+    public void PistolShots_UseTheBulletsBoughtAtTheShrine_AndHitTheEnemyAtTheScreenCentre_NoneWhenEmpty()
+    {
+        Play.NewGame();
+        var shrine = Play.Craft("btnKamidana");
+        Play.Tap(shrine.transform.position);
+        Play.Click("rootListContents/row (5)/Button");
+        Play.Click("uiPanelLevelup/btnOk");
+        var bullets = app.Ins._player.GetComponent<vp_PlayerInventory>().InternalUnitBanks[0];
+        Assert.Equal(10, bullets.Count);
+        Play.Tool("colWeapon", "btnPistol");
+        var eye = Camera.main.transform;
+        var shark = WorldManager.Ins.transform.Find("rootEnemy/shark");
+        shark.position = eye.position + eye.forward * 20;
+        var bar = shark.Find("HpBar").GetComponent<HpBar>();
+        Play.Fire();
+        Assert.Equal(9, bullets.Count);
+        Assert.Equal(6, bar._Hp);
+
+        bullets.Count = 0;
+        shark.position = eye.position + eye.forward * 20;
+        Play.Fire();
+        Assert.Equal(0, bullets.Count);
+        Assert.Equal(6, bar._Hp);
+    }
+
+    [Fact]
     public void UnderWater_SwapsControls_ForcesTheKnife_RefusesFirearms_AndComingUpUndoesIt()
     {
         Play.NewGame();

@@ -1,4 +1,4 @@
-// Stand-in for the UFPS first-person kit: the first-person camera, land and water controls, the inventory's unit banks and the utility helpers.
+// Stand-in for the UFPS first-person kit: the first-person camera, land and water controls with the attack button, the inventory's unit banks and the utility helpers.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -30,9 +30,12 @@ public class vp_FPCamera : vp_Component
     static float Signed(float a) => Mathf.Repeat(a + 180f, 360f) - 180f;
 }
 
-// Shared by the controls: walking along the body's facing on the XZ plane.
+// Shared by the controls: walking along the body's facing on the XZ plane, and the attack button.
 public class vp_FPInput : vp_Component
 {
+    // Damage of a hit by each weapon, and how far it reaches.
+    const float KnifeDamage = 5f, PistolDamage = 4f, AssaultRifleDamage = 3f;
+    const float KnifeReach = 2f, FirearmReach = 100f;
     protected const float Speed = 4f; // units per second
     protected float m_FallSpeed;
 
@@ -54,6 +57,34 @@ public class vp_FPInput : vp_Component
         if (m.sqrMagnitude > 1f) m = m.normalized;
         return m * (Speed * dt);
     }
+
+    // "Fire1" makes the current weapon (numbered none, knife, pistol, assault rifle, destruction tool) hit,
+    // once a press, the first thing on the camera's ray through the screen centre. A firearm shot takes
+    // one unit from the first unit bank; with none left there is no shot.
+    protected void Attack()
+    {
+        var player = GetComponent<vp_PlayerEventHandler>();
+        if (!Input.GetButtonDown("Fire1") || player == null || Camera.main == null) return;
+        int weapon = player.CurrentWeaponIndex.Get();
+        float damage;
+        switch (weapon)
+        {
+            case 1: damage = KnifeDamage; break;
+            case 2: damage = PistolDamage; break;
+            case 3: damage = AssaultRifleDamage; break;
+            default: return;
+        }
+        if (weapon != 1)
+        {
+            var inventory = GetComponent<vp_PlayerInventory>();
+            if (inventory == null || inventory.InternalUnitBanks.Count == 0 || inventory.InternalUnitBanks[0].Count <= 0) return;
+            inventory.InternalUnitBanks[0].Count--;
+        }
+        var ray = Camera.main.ScreenPointToRay(new Vector3(Screen.width * 0.5f, Screen.height * 0.5f, 0f));
+        if (Physics.Raycast(ray, out RaycastHit hit, weapon == 1 ? KnifeReach : FirearmReach, Physics.DefaultRaycastLayers, QueryTriggerInteraction.Ignore))
+            hit.collider.SendMessageUpwards("Damage", new vp_DamageInfo(damage, Transform, weapon == 1 ? vp_DamageInfo.DamageType.Melee : vp_DamageInfo.DamageType.None),
+                SendMessageOptions.DontRequireReceiver);
+    }
 }
 
 // On land: walks, stands on Ground/CraftGround below or overlapping the body, falls where there is none.
@@ -66,6 +97,7 @@ public class vp_FPInputET : vp_FPInput
 
     void Update()
     {
+        Attack();
         float dt = Time.deltaTime;
         Vector3 p = Transform.position + Walk(dt);
         var cc = GetComponent<CharacterController>();
@@ -92,6 +124,7 @@ public class vp_FPInputWaterET : vp_FPInput
 {
     void Update()
     {
+        Attack();
         float dt = Time.deltaTime;
         Vector3 step = Walk(dt);
         step.y = ((Input.GetButton("Jump") ? 1f : 0f) - (Input.GetButton("Crouch") ? 1f : 0f)) * Speed * dt;

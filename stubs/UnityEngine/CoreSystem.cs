@@ -51,6 +51,7 @@ namespace UnityEngine
 
         public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out var v) ? v : 0f;
         public static bool GetButton(string buttonName) => held.Contains("button:" + buttonName);
+        public static bool GetButtonDown(string buttonName) => down.Contains("button:" + buttonName);
         public static bool GetKeyDown(KeyCode key) => down.Contains(KeyName(key.ToString()));
         public static bool GetKeyDown(string name) => down.Contains(KeyName(name));
     }

@@ -9,12 +9,14 @@ namespace UnityEngine
         public const int DefaultRaycastLayers = ~4; // every layer but Ignore Raycast
         public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
 
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
-            => Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask);
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers,
+            QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+            => Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask, queryTriggerInteraction);
 
-        // Nearest enabled collider of an active object on the mask within the distance (triggers too).
+        // Nearest enabled collider of an active object on the mask within the distance (triggers too, unless Ignore).
         // As in Unity, a collider that holds the ray's origin is not hit.
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers,
+            QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
             hitInfo = default;
             float len = MathF.Sqrt(Vector3.Dot(direction, direction));
@@ -23,7 +25,7 @@ namespace UnityEngine
             bool found = false;
             foreach (var c in Live())
             {
-                if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
+                if ((layerMask & (1 << c.gameObject.layer)) == 0 || (c.isTrigger && queryTriggerInteraction == QueryTriggerInteraction.Ignore)) continue;
                 if (!c.WorldBox().Ray(origin, d, out float t, out Vector3 n) || t > maxDistance || (found && t >= hitInfo.distance)) continue;
                 hitInfo = new RaycastHit { point = origin + d * t, normal = n, distance = t, collider = c };
                 found = true;
