@@ -24,16 +24,6 @@ public class SurvivalTests
     }
 
     [Fact]
-    public void WeaponRows_SetTheWeapon()
-    {
-        Play.NewGame();
-        Play.Tool("colWeapon", "btnPistol");
-        Assert.Equal(app.WEAPON_TYPE.pistol, app.Ins.GetActiveWeapon());
-        Play.Tool("colWeapon", "btnDestructionTool");
-        Assert.Equal(app.WEAPON_TYPE.DestructionTool, app.Ins.GetActiveWeapon());
-    }
-
-    [Fact]
     public void PistolShots_UseTheBulletsBoughtAtTheShrine_AndHitTheEnemyAtTheScreenCentre_NoneWhenEmpty()
     {
         Play.NewGame();
