@@ -55,6 +55,12 @@ static class Play
     {
         Start();
         Click("btnStart");
+        PassOpening();
+    }
+
+    /// <summary>The opening pages, and the frames of the loading panel.</summary>
+    public static void PassOpening()
+    {
         Wait(0.2f);
         while (Active("uiPanelOp")) { Click("uiPanelOp/btnNext"); Wait(0.2f); }
         Wait(0.2f);

@@ -16,8 +16,7 @@ public class UiTests
         var interstitial = typeof(AdMobManager).GetField("_interstitial", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
         var loaded = interstitial.GetValue(AdMobManager.Ins);
         Play.Click("btnStart");
-        Play.Wait(0.2f);
-        while (Play.Active("uiPanelOp")) { Play.Click("uiPanelOp/btnNext"); Play.Wait(0.2f); }
+        Play.PassOpening();
         uiInventry.Ins.AddItem(uiInventry.ITEM_TYPE.food, 1);
         Play.Click("btnExit");
         Play.Click("uiPanelMsgbox/btnOk");
@@ -40,9 +39,7 @@ public class UiTests
         Play.Click("btnStart");
         Assert.Equal("新しいゲームを始めますか？セーブデータは上書きされます。", Play.Find("uiPanelMsgbox/Panel/Text").GetComponent<Text>().text);
         Play.Click("uiPanelMsgbox/btnOk");
-        Play.Wait(0.2f);
-        while (Play.Active("uiPanelOp")) { Play.Click("uiPanelOp/btnNext"); Play.Wait(0.2f); }
-        Play.Wait(0.2f);
+        Play.PassOpening();
         Play.Tool("colGirl", "btnTalk");
         Assert.Equal("このいかだが私たちの家。最初の拠点を探そう。", Play.Find("SayDialog/StoryText").GetComponent<Text>().text);
     }

@@ -63,8 +63,9 @@ public class vp_FPInput : vp_Component
     // one unit from the first unit bank; with none left there is no shot.
     protected void Attack()
     {
+        if (!Input.GetButtonDown("Fire1")) return;
         var player = GetComponent<vp_PlayerEventHandler>();
-        if (!Input.GetButtonDown("Fire1") || player == null || Camera.main == null) return;
+        if (player == null || Camera.main == null) return;
         int weapon = player.CurrentWeaponIndex.Get();
         float damage;
         switch (weapon)
@@ -103,7 +104,7 @@ public class vp_FPInputET : vp_FPInput
         var cc = GetComponent<CharacterController>();
         float half = cc != null ? cc.height * 0.5f : 0f;
         float fall = Mathf.Min(m_FallSpeed + Gravity * dt, MaxFallSpeed);
-        // Looked for from the top of the body, so ground that the body overlaps pushes it out on top, as a CharacterController is.
+        // Looked for from the top of the body, so ground that the body overlaps pushes it out on top, as Unity's CharacterController does.
         var top = new Vector3(p.x, p.y + half, p.z);
         if (Physics.Raycast(top, Vector3.down, out RaycastHit hit, half * 2f + Mathf.Max(Snap, fall * dt), LayerMask.GetMask("Ground", "CraftGround")))
         {
