@@ -48,6 +48,14 @@ public class BreakTexChanger : MonoBehaviour
 			}
 		}
 	}
+	private void OnDestroy()
+	{
+		// The material instances belong to this object alone, so they go with it.
+		foreach (Material material in _materials)
+		{
+			Destroy(material);
+		}
+	}
 	private void Update()
 	{
 		if (_nowIdx != _prevIdx)

@@ -136,7 +136,7 @@ public class CraftData : Singleton<CraftData>
     }
 
     /// <summary>
-    /// Returns false only when there is no vp_DamageHandler or health is already full.
+    /// Returns true only when the repair was paid for and health refilled.
     /// </summary>
     public bool TryUseRepair(GameObject tgt, WorldManager.CRAFT_ITEM item)
     {
@@ -179,7 +179,7 @@ public class CraftData : Singleton<CraftData>
                     break;
                 }
         }
-        return true;
+        return false;
     }
 
     public bool TryLevelUp(CraftObjLevel objLevel, WorldManager.CRAFT_ITEM item)

@@ -52,9 +52,9 @@ public class MyUtil
     //Spriteからテクスチャ作成
     public static Texture2D CreateTextureFromSprite(Sprite sprite)
     {
-        // Only the width is compared. A sprite spanning the whole texture width returns its own
-        // texture, so writes to the result change that shared texture.
-        if (sprite.rect.width != sprite.texture.width)
+        // A sprite spanning the whole texture returns its own texture, so writes to the result
+        // change that shared texture.
+        if (sprite.rect.width != sprite.texture.width || sprite.rect.height != sprite.texture.height)
         {
             Texture2D newText = new Texture2D((int)sprite.rect.width, (int)sprite.rect.height);
             // GetPixels needs the source texture to be readable.
@@ -223,9 +223,9 @@ public class MyUtil
     public static int RollValue(int min, int max, int value)
     {
         // Wraps value into min..max inclusive. C# % keeps the sign of the dividend, so negative
-        // values take their own branch. For min 0 and max 3, value 5 gives 5 % 4 = 1, value -1
-        // gives 3 and value -2 gives 2.
-        bool plus = (value >= 0);
+        // values below min take their own branch. For min 0 and max 3, value 5 gives 5 % 4 = 1,
+        // value -1 gives 3 and value -2 gives 2.
+        bool plus = (value >= min);
 
         if (plus)
         {
@@ -345,7 +345,7 @@ public class MyUtil
     public static bool IsInLayerMask(GameObject obj, LayerMask mask)
     {
         // Tests the bit for the object's layer; layer 8, for example, checks bit 1 << 8 = 256.
-        return (mask.value & (1 << obj.layer)) > 0;
+        return (mask.value & (1 << obj.layer)) != 0;
     }
 
     //全ての子を列挙する
@@ -621,7 +621,7 @@ public class MyUtil
             bool match = true;
             for (int i = 0; i < checkLength; i++)
             {
-                if (item[i] != name[i])
+                if (i >= item.Length || item[i] != name[i])
                 {
                     match = false;
                     break;

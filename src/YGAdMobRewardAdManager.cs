@@ -71,9 +71,8 @@ public class YGAdMobRewardAdManager : SingletonMonoBehaviour<YGAdMobRewardAdMana
 	protected void HandleRewardBasedVideoFailedToLoad(object sender, AdFailedToLoadEventArgs args)
 	{
 		MonoBehaviour.print("AdLoadFailed");
-		// A failed load still leaves IsActive true; only closing the ad or leaving the app resets
-		// it.
-		IsActive = true;
+		// No ad will show, so the manager is free again.
+		IsActive = false;
 	}
 
 	protected void HandleRewardBasedVideoStarted(object sender, EventArgs args)

@@ -17,6 +17,7 @@ public class uiPanelLevelup : SingletonMonoBehaviour<uiPanelLevelup> {
     /// saved and restored.
     /// </summary>
     private int[] _itemBackup = new int[6];
+    private int _bulletBackup;
     public event System.Action<bool> _event_OnClose;
 
     private void Start() {
@@ -92,8 +93,8 @@ public class uiPanelLevelup : SingletonMonoBehaviour<uiPanelLevelup> {
         switch (sender.name) {
             case "btnCancel":
             case "btnExit":
-                // Cancel and exit both roll the inventory back to the snapshot taken in OnEnable,
-                // undoing every trade made while open.
+                // Cancel and exit both roll the inventory and the bullets back to the snapshot taken
+                // in OnEnable, undoing every trade made while open.
                 BackupItems(false);
                 gameObject.SetActive(false);
                 if (_event_OnClose != null) _event_OnClose(false);
@@ -171,12 +172,16 @@ public class uiPanelLevelup : SingletonMonoBehaviour<uiPanelLevelup> {
         BackupItems(true);
     }
     void BackupItems(bool isSave) {
+        // The bullets bought go to the player's bank, so the bank is kept and restored too.
+        var bullets = app.Ins._player.GetComponent<vp_PlayerInventory>().InternalUnitBanks[0];
         if (isSave) {
             for (int i = 0; i < _itemBackup.Length; i++)
                 _itemBackup[i] = SingletonMonoBehaviour<uiInventry>.Ins._itemList[i];
+            _bulletBackup = bullets.Count;
         } else {
             for (int i = 0; i < _itemBackup.Length; i++)
                 SingletonMonoBehaviour<uiInventry>.Ins._itemList[i] = _itemBackup[i];
+            bullets.Count = _bulletBackup;
         }
 
         UpdateSoulText();

@@ -119,9 +119,11 @@ public class CraftTests
         Play.Click("rootListContents/row (0)/Button");
         Assert.Equal(18, Play.Item(T.food));
         Assert.Equal(20, Play.Item(T.souls));
+        Play.Click("rootListContents/row (5)/Button");
         Play.Click("uiPanelLevelup/btnCancel");
         Assert.Equal(8, Play.Item(T.food));
         Assert.Equal(30, Play.Item(T.souls));
+        Assert.Equal(0, app.Ins._player.GetComponent<vp_PlayerInventory>().InternalUnitBanks[0].Count);
 
         Play.Tap(shrine.transform.position);
         Play.Click("rootListContents/row (5)/Button");

@@ -179,6 +179,8 @@ public class MyUtilRulesTests
         Assert.Equal(1, MyUtil.RollValue(0, 3, 5));
         Assert.Equal(3, MyUtil.RollValue(0, 3, -1));
         Assert.Equal(2, MyUtil.RollValue(0, 3, -2));
+        Assert.Equal(5, MyUtil.RollValue(2, 5, 1));
+        Assert.False(MyUtil.IsContainEx(new System.Collections.Generic.List<string> { "ab" }, "abc", 3));
         Assert.True(MyUtil.IsPtInCube(new Vector3(1, 1, 1), Vector3.zero, 1));
         Assert.False(MyUtil.IsPtInCube(new Vector3(0, 1.1f, 0), Vector3.zero, 1));
         Assert.True(MyUtil.IsPtInCubeXZ(new Vector3(0, 9, 1), Vector3.zero, 1));
@@ -195,5 +197,10 @@ public class MyUtilRulesTests
         new GameObject("x").transform.SetParent(root);
         var found = MyUtil.FindFromAllChildList(root, "x");
         Assert.Equal(new[] { a, a.GetChild(0), root.GetChild(1) }, found.ToArray());
+
+        var atlas = new Texture2D(4, 4);
+        var tex = MyUtil.CreateTextureFromSprite(Sprite.Create(atlas, new Rect(0, 0, 4, 2), Vector2.zero));
+        Assert.NotSame(atlas, tex);
+        Assert.Equal(2, tex.height);
     }
 }

@@ -11,7 +11,15 @@ public class UiTests
         Play.Wait(0.1f);
         Assert.True(AdMobManager.Ins._bannerView.IsVisible);
         Play.Click("btnAd");
+        Play.Wait(0.1f);
         Assert.False(AdMobManager.Ins._bannerView.IsVisible);
+        Assert.False(YGAdMobRewardAdManager.Ins.IsActive);
+
+        // A failed load frees the manager too.
+        typeof(YGAdMobRewardAdManager).GetField("m_UnitId", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(YGAdMobRewardAdManager.Ins, "");
+        Play.Click("btnAd");
+        Play.Wait(0.1f);
+        Assert.False(YGAdMobRewardAdManager.Ins.IsActive);
 
         var interstitial = typeof(AdMobManager).GetField("_interstitial", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
         var loaded = interstitial.GetValue(AdMobManager.Ins);

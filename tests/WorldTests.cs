@@ -119,6 +119,11 @@ public class WorldTests
         shark.position = new Vector3(5, -3, 16);
         Play.Wait(8);
         Assert.True(Play.Bar(uiStatas.BAR_TYPE.hp).value < 90);
+
+        // It dives after a player deep under it.
+        app.Ins._player.position = shark.position + new Vector3(0, -8, 6);
+        Play.Wait(1.5f);
+        Assert.True(shark.position.y < app.Ins._player.position.y + 5);
     }
 
     [Fact]

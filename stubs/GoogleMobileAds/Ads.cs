@@ -1,5 +1,6 @@
 // Stand-in for Google Mobile Ads: a plain ad service with no network. A load succeeds at once for
-// any unit id (an empty one fails), and a shown ad plays through: started, rewarded, closed.
+// any unit id (an empty one fails), and a shown ad plays through: started, rewarded, closed. The
+// listeners hear of each event on the next frame.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -102,15 +103,33 @@ namespace GoogleMobileAds.Api
 
 namespace GoogleMobileAds.Common
 {
-    /// <summary>Hands the ad events to the game's listeners.</summary>
+    /// <summary>Hands the ad events to the game's listeners on the next frame, as the service does.</summary>
     public static class MobileAdsEventExecutor
     {
+        static readonly System.Collections.Generic.List<Action> queue = new System.Collections.Generic.List<Action>();
+
+#pragma warning disable CA2255 // the stand-in subscribes when the assembly loads
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void Init() => UnityEngine.Engine.BeforeUpdate += Run;
+#pragma warning restore CA2255
+
         // Listeners that belong to destroyed objects (a scene loaded since) are skipped.
         internal static void Raise<T>(EventHandler<T> handler, object sender, T args)
         {
             if (handler == null) return;
-            foreach (EventHandler<T> h in handler.GetInvocationList())
-                if (!(h.Target is UnityEngine.Object o) || o != null) h(sender, args);
+            queue.Add(() =>
+            {
+                foreach (EventHandler<T> h in handler.GetInvocationList())
+                    if (!(h.Target is UnityEngine.Object o) || o != null) h(sender, args);
+            });
+        }
+
+        // Events raised while these run (a loaded ad shown) come on the frame after.
+        static void Run()
+        {
+            var now = queue.ToArray();
+            queue.Clear();
+            foreach (var a in now) a();
         }
     }
 }
