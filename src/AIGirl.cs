@@ -21,7 +21,7 @@ public class AIGirl : MonoBehaviour
     public void Shot_KyotenArrow()
     {
         //[MyCustom]
-        if (!SingletonMonoBehaviour<uiInventry>.Ins.TryUseItem(uiInventry.ITEM_TYPE.souls, 10))
+        if (!uiInventry.Ins.TryUseItem(uiInventry.ITEM_TYPE.souls, 10))
         {
             return;
         }
@@ -39,10 +39,10 @@ public class AIGirl : MonoBehaviour
         item.SetupLine(pos);
 
         //条件をクリアしてなければ敵の位置を指さない
-        if (!SingletonMonoBehaviour<uiStatas>.Ins.IsStageClear(current)) {
+        if (!uiStatas.Ins.IsStageClear(current)) {
             item.SetupLineOff();
 
-            SingletonMonoBehaviour<uiPanelGame>.Ins.AddErrorText("餌を置いて敵を殲滅するまで機能しない");
+            uiPanelGame.Ins.AddErrorText("餌を置いて敵を殲滅するまで機能しない");
             return;
         }
     }

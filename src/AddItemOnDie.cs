@@ -21,15 +21,15 @@ public class AddItemOnDie : MonoBehaviour
     {
         // The six AddItem calls sit inside the callback passed to the effect, so the inventory
         // changes only when uiEffectManager invokes it, not during Die itself.
-        SingletonMonoBehaviour<uiEffectManager>.Ins.DoEffect_ItemGetBy3dWorld(transform.position,
+        uiEffectManager.Ins.DoEffect_ItemGetBy3dWorld(transform.position,
             () =>
             {
-                SingletonMonoBehaviour<uiInventry>.Ins.AddItem(uiInventry.ITEM_TYPE.food, this.food);
-                SingletonMonoBehaviour<uiInventry>.Ins.AddItem(uiInventry.ITEM_TYPE.wood, this.wood);
-                SingletonMonoBehaviour<uiInventry>.Ins.AddItem(uiInventry.ITEM_TYPE.scrap, this.scrap);
-                SingletonMonoBehaviour<uiInventry>.Ins.AddItem(uiInventry.ITEM_TYPE.water, this.water);
-                SingletonMonoBehaviour<uiInventry>.Ins.AddItem(uiInventry.ITEM_TYPE.cloth, this.cloth);
-                SingletonMonoBehaviour<uiInventry>.Ins.AddItem(uiInventry.ITEM_TYPE.souls, this.souls);
+                uiInventry.Ins.AddItem(uiInventry.ITEM_TYPE.food, this.food);
+                uiInventry.Ins.AddItem(uiInventry.ITEM_TYPE.wood, this.wood);
+                uiInventry.Ins.AddItem(uiInventry.ITEM_TYPE.scrap, this.scrap);
+                uiInventry.Ins.AddItem(uiInventry.ITEM_TYPE.water, this.water);
+                uiInventry.Ins.AddItem(uiInventry.ITEM_TYPE.cloth, this.cloth);
+                uiInventry.Ins.AddItem(uiInventry.ITEM_TYPE.souls, this.souls);
             }
         );
     }

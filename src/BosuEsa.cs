@@ -16,9 +16,9 @@ public class BosuEsa : MonoBehaviour
 	{
 		// The base number found from this object's position also picks which child of the boss
 		// spawn root holds this base's spawn points.
-		_kyotenNo = SingletonMonoBehaviour<WorldManager>.Ins.GetActiveKyotenNo(transform.position);
+		_kyotenNo = WorldManager.Ins.GetActiveKyotenNo(transform.position);
 		_spawnIndex = 0;
-		_spawnRoot = SingletonMonoBehaviour<WorldManager>.Ins._rootSpwnBosuPosition.GetChild(_kyotenNo);
+		_spawnRoot = WorldManager.Ins._rootSpwnBosuPosition.GetChild(_kyotenNo);
 		LoadSpawnData();
 		_enemyList = new List<GameObject>();
 	}
@@ -43,7 +43,7 @@ public class BosuEsa : MonoBehaviour
 			if (!UpdateSpawn() && IsAllEnemyDead())
 			{
 				Object.Destroy(gameObject);
-				SingletonMonoBehaviour<WorldManager>.Ins.OnBossClear(_kyotenNo);
+				WorldManager.Ins.OnBossClear(_kyotenNo);
 			}
 		}
 	}
@@ -77,7 +77,7 @@ public class BosuEsa : MonoBehaviour
 	}
 	private bool IsEnemyFull()
 	{
-		return _enemyList.Count >= SingletonMonoBehaviour<app>.Ins._opt_maxEnemy;
+		return _enemyList.Count >= app.Ins._opt_maxEnemy;
 	}
 	private bool IsAllEnemyDead()
 	{
@@ -114,7 +114,7 @@ public class BosuEsa : MonoBehaviour
 	}
 	private GameObject SpawnEnemy(SpawnEnemyDataRaw data)
 	{
-		GameObject gameObject = Object.Instantiate<GameObject>(SingletonMonoBehaviour<WorldManager>.Ins._prefabBosuEnemyList[data._enemyIndex], SingletonMonoBehaviour<WorldManager>.Ins._rootBosuEnemy);
+		GameObject gameObject = Object.Instantiate<GameObject>(WorldManager.Ins._prefabBosuEnemyList[data._enemyIndex], WorldManager.Ins._rootBosuEnemy);
 		gameObject.transform.position = data._transform.position + MyUtil.GetRandomDirUpY();
 		gameObject.transform.rotation = data._transform.rotation;
 		// Prefabs without a Reset receiver are allowed.

@@ -82,7 +82,7 @@ public class CraftData : Singleton<CraftData>
     public bool IsHaveCraftItem(WorldManager.CRAFT_ITEM item)
     {
         this.InitData();
-        if (SingletonMonoBehaviour<app>.Ins._opt_mugenItem)
+        if (app.Ins._opt_mugenItem)
         {
             return true;
         }
@@ -92,16 +92,16 @@ public class CraftData : Singleton<CraftData>
         {
             CraftData.CData data = this._craftList[index][i];
 
-            if (SingletonMonoBehaviour<uiInventry>.Ins._itemList[(int)data._itemType] < data._count)
+            if (uiInventry.Ins._itemList[(int)data._itemType] < data._count)
             {
-                SingletonMonoBehaviour<uiPanelGame>.Ins.AddErrorText(string.Concat(new object[]
+                uiPanelGame.Ins.AddErrorText(string.Concat(new object[]
                 {
                     "[",
-                    SingletonMonoBehaviour<uiInventry>.Ins._itemName[(int)data._itemType],
+                    uiInventry.Ins._itemName[(int)data._itemType],
                     "]",
                     data._count,
                     " : ",
-                    SingletonMonoBehaviour<MyTextLocalization>.Ins.GetText("not enough")
+                    MyTextLocalization.Ins.GetText("not enough")
                 }));
 
                 return false;
@@ -118,7 +118,7 @@ public class CraftData : Singleton<CraftData>
     public bool UseCraftItem(WorldManager.CRAFT_ITEM item)
     {
         this.InitData();
-        if (SingletonMonoBehaviour<app>.Ins._opt_mugenItem)
+        if (app.Ins._opt_mugenItem)
         {
             return true;
         }
@@ -126,7 +126,7 @@ public class CraftData : Singleton<CraftData>
         for (int index = (int)item, i = 0; i < this._craftList[index].Count; i++)
         {
             CraftData.CData data = this._craftList[index][i];
-            bool used = SingletonMonoBehaviour<uiInventry>.Ins.TryUseItem(data._itemType, data._count);
+            bool used = uiInventry.Ins.TryUseItem(data._itemType, data._count);
             if (!used)
             {
                 return false;
@@ -157,7 +157,7 @@ public class CraftData : Singleton<CraftData>
             case WorldManager.CRAFT_ITEM.kyoten:
                 {
                     // A flat 5 wood restores full health, however much damage was taken.
-                    if (SingletonMonoBehaviour<uiInventry>.Ins.TryUseItem(uiInventry.ITEM_TYPE.wood, 5))
+                    if (uiInventry.Ins.TryUseItem(uiInventry.ITEM_TYPE.wood, 5))
                     {
                         vp_DamageHandler.CurrentHealth = vp_DamageHandler.MaxHealth;
                         return true;
@@ -197,7 +197,7 @@ public class CraftData : Singleton<CraftData>
             case WorldManager.CRAFT_ITEM.kyoten:
             case WorldManager.CRAFT_ITEM.ship:
                 {
-                    uiInventry inventry = SingletonMonoBehaviour<uiInventry>.Ins;
+                    uiInventry inventry = uiInventry.Ins;
                     List<uiInventry.ITEM_TYPE> cData = new List<uiInventry.ITEM_TYPE>()
                     {
                         uiInventry.ITEM_TYPE.wood,
@@ -270,15 +270,15 @@ public class CraftData : Singleton<CraftData>
     {
         // The refund and Destroy wait for the pickup effect's callback, so obj must still exist
         // when it runs.
-        SingletonMonoBehaviour<uiEffectManager>.Ins.DoEffect_ItemGetBy3dWorld(obj.transform.position, delegate
+        uiEffectManager.Ins.DoEffect_ItemGetBy3dWorld(obj.transform.position, delegate
         {
             this.InitData();
-            WorldManager.CRAFT_ITEM craftItemType = SingletonMonoBehaviour<WorldManager>.Ins.Util_GameObjectToCraftItemType(obj);
+            WorldManager.CRAFT_ITEM craftItemType = WorldManager.Ins.Util_GameObjectToCraftItemType(obj);
             for (int i = 0; i < this._craftList[(int)craftItemType].Count; i++)
             {
                 CraftData.CData cData = this._craftList[(int)craftItemType][i];
                 // Integer division rounds down: 5 scrap refunds 2, and 1 refunds 0.
-                SingletonMonoBehaviour<uiInventry>.Ins.AddItem(cData._itemType, cData._count / 2);
+                uiInventry.Ins.AddItem(cData._itemType, cData._count / 2);
             }
             Object.Destroy(obj);
         });

@@ -13,16 +13,16 @@ public class HpBar : MonoBehaviour
     public void OnEnable()
     {
         // マネージャーに登録する
-        SingletonMonoBehaviour<HpBarManager>.Ins.EnableHpBar(this);
+        HpBarManager.Ins.EnableHpBar(this);
     }
 
     public void OnDisable()
     {
         // マネージャーに登録解除する。
         // 起動時のコード自動実行で存在してない場合がありえるので対応しておく
-        if (SingletonMonoBehaviour<HpBarManager>.Ins != null)
+        if (HpBarManager.Ins != null)
         {
-            SingletonMonoBehaviour<HpBarManager>.Ins.DisableHpBar(this);
+            HpBarManager.Ins.DisableHpBar(this);
         }
     }
 

@@ -49,9 +49,9 @@ public class MizuMc : MonoBehaviour, ICraftObject
     // どりんく
     void SendMizuDorop()
     {
-        SingletonMonoBehaviour<uiEffectManager>.Ins.DoEffect_StatasUpBy3dWorld(transform.position, () =>
+        uiEffectManager.Ins.DoEffect_StatasUpBy3dWorld(transform.position, () =>
         {
-            var rref = SingletonMonoBehaviour<uiStatas>.Ins.GetBar(uiStatas.BAR_TYPE.water);
+            var rref = uiStatas.Ins.GetBar(uiStatas.BAR_TYPE.water);
             var v = rref.value;
             // Adds 30 to the water bar once the effect finishes; the bar's own limits decide any
             // clamping.
@@ -68,7 +68,7 @@ public class MizuMc : MonoBehaviour, ICraftObject
 
         if (!_objNoMizu.activeSelf) return;
 
-        var iv = SingletonMonoBehaviour<uiInventry>.Ins;
+        var iv = uiInventry.Ins;
 
         // Costs are paired by index: 2 wood and 1 water; both lists must stay the same length and
         // order.

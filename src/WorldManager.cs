@@ -74,7 +74,7 @@ public class WorldManager : SingletonMonoBehaviour<WorldManager>,ISaveData {
     private void Start()
     {
         DoSpawn_itemOnGround(0, 1);
-        SingletonMonoBehaviour<SkyDomeManager>.Ins._event_OnTime += DoSpawn_itemOnGround;
+        SkyDomeManager.Ins._event_OnTime += DoSpawn_itemOnGround;
     }
 
     GameObject GetPrefabCraftItem(CRAFT_ITEM item) {
@@ -214,8 +214,8 @@ public class WorldManager : SingletonMonoBehaviour<WorldManager>,ISaveData {
 
 		// The material is spent only if the player has the item and the grid cell is free; the
 		// method still returns true when either check fails.
-		if (Singleton<CraftData>.Ins.IsHaveCraftItem(craftItem) && !IsHaveCraftData (craftItem, _dummyCraftItemList [(int)craftItem].transform)) {
-			Singleton<CraftData>.Ins.UseCraftItem(craftItem );
+		if (CraftData.Ins.IsHaveCraftItem(craftItem) && !IsHaveCraftData (craftItem, _dummyCraftItemList [(int)craftItem].transform)) {
+			CraftData.Ins.UseCraftItem(craftItem );
 			GameObject obj = (GameObject)GameObject.Instantiate (_prefabCraftItemList [(int)craftItem], _rootCraftObject);
 			obj.transform.position = _dummyCraftItemList [(int)craftItem].transform.position;
 			obj.transform.rotation = _dummyCraftItemList [(int)craftItem].transform.rotation;;
@@ -295,15 +295,15 @@ public class WorldManager : SingletonMonoBehaviour<WorldManager>,ISaveData {
 			switch(retBtn)
 			{
 			case uiPanelCraftObjMenu.BTN_TYPE.Repair:
-				Singleton<CraftData>.Ins.TryUseRepair(hit.transform.gameObject, Util_GameObjectToCraftItemType(hit.transform.gameObject));
+				CraftData.Ins.TryUseRepair(hit.transform.gameObject, Util_GameObjectToCraftItemType(hit.transform.gameObject));
 				break;
 			case uiPanelCraftObjMenu.BTN_TYPE.levelUp:
 
-				Singleton<CraftData>.Ins.TryLevelUp(objLvl, Util_GameObjectToCraftItemType(hit.transform.gameObject));
+				CraftData.Ins.TryLevelUp(objLvl, Util_GameObjectToCraftItemType(hit.transform.gameObject));
 
 				break;
 			case uiPanelCraftObjMenu.BTN_TYPE.delete:
-				Singleton<CraftData>.Ins.BreakCraftObjectWithAddItem (hit.transform.gameObject);
+				CraftData.Ins.BreakCraftObjectWithAddItem (hit.transform.gameObject);
 				break;
 			case uiPanelCraftObjMenu.BTN_TYPE.cancel:
 				break;
@@ -605,7 +605,7 @@ public class WorldManager : SingletonMonoBehaviour<WorldManager>,ISaveData {
 			// immediately so it cannot be picked twice while the effect plays.
 			if (Vector2.Distance (mousePosition, (Vector2)Camera.main.WorldToScreenPoint (item.position)) < 32) {
 				item.gameObject.SetActive (false);
-                SingletonMonoBehaviour<uiEffectManager>.Ins.DoEffect_ItemGetBy3dWorld(item.position, () =>
+                uiEffectManager.Ins.DoEffect_ItemGetBy3dWorld(item.position, () =>
                 {
                     uiInventry.Ins.AddPickupItem(item.gameObject);
                 });
@@ -615,7 +615,7 @@ public class WorldManager : SingletonMonoBehaviour<WorldManager>,ISaveData {
 		};
 
 		// The first item tapped ends the search, so only one item is collected per call.
-		foreach (Transform item in SingletonMonoBehaviour<WorldManager>.Ins._rootSpawnItemOnWater) {
+		foreach (Transform item in WorldManager.Ins._rootSpawnItemOnWater) {
 			if (IsTouchItem (item)) {
 				return;
 			}
@@ -623,7 +623,7 @@ public class WorldManager : SingletonMonoBehaviour<WorldManager>,ISaveData {
 		if (!app.Ins.IsPlayerInWater ()) {
 			return;
 		}
-		foreach (Transform item in SingletonMonoBehaviour<WorldManager>.Ins._rootSpawnItemOnGround) {
+		foreach (Transform item in WorldManager.Ins._rootSpawnItemOnGround) {
 			if (IsTouchItem (item)) {
 				return;
 			}

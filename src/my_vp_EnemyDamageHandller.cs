@@ -35,7 +35,7 @@ public class My_vp_EnemyDamageHandller : vp_DamageHandler
         _hpbar._Hp = CurrentHealth;
 
         // Pops the damage as a red negative number at the bar's position, e.g. "-25".
-        SingletonMonoBehaviour<Popup3DTextManager>.Ins.DoPopUpText(_hpbar.transform.position, "-" + damageInfo.Damage, Color.red);
+        Popup3DTextManager.Ins.DoPopUpText(_hpbar.transform.position, "-" + damageInfo.Damage, Color.red);
     }
 
     /// <summary>

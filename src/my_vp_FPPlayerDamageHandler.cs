@@ -9,7 +9,7 @@ public class My_vp_FPPlayerDamageHandler : vp_FPPlayerDamageHandler
         Debug.Log("Damage : " + damage);
 
         // debug:かくせい
-        if (SingletonMonoBehaviour<app>.Ins._opt_muteki) return;
+        if (app.Ins._opt_muteki) return;
 
         if (!enabled) return;
 
@@ -38,7 +38,7 @@ public class My_vp_FPPlayerDamageHandler : vp_FPPlayerDamageHandler
                 return;
             }
 
-            var hpSlider = SingletonMonoBehaviour<uiStatas>.Ins.GetBar(uiStatas.BAR_TYPE.hp);
+            var hpSlider = uiStatas.Ins.GetBar(uiStatas.BAR_TYPE.hp);
 
 
             // 出来たら、もう死んでるので…、なもりで

@@ -28,9 +28,9 @@ public class uiPanelLevelup : SingletonMonoBehaviour<uiPanelLevelup> {
         SelectTab(1);
     }
     private void BindInventoryText() {
-        _refBind_uiInventryText.text = SingletonMonoBehaviour<uiInventry>.Ins._refText.text;
+        _refBind_uiInventryText.text = uiInventry.Ins._refText.text;
         // Keeps the panel's copy of the inventory text in sync for as long as the singleton lives.
-        SingletonMonoBehaviour<uiInventry>.Ins._event_OnChangeText += (string txt) => {
+        uiInventry.Ins._event_OnChangeText += (string txt) => {
                 this._refBind_uiInventryText.text = txt;
         };
     }
@@ -55,20 +55,20 @@ public class uiPanelLevelup : SingletonMonoBehaviour<uiPanelLevelup> {
             uiInventry.ITEM_TYPE itemType = (uiInventry.ITEM_TYPE)index;
 
             if (IsBuyMode()) {
-                if (SingletonMonoBehaviour<uiInventry>.Ins.TryUseItem(uiInventry.ITEM_TYPE.souls, need)) {
+                if (uiInventry.Ins.TryUseItem(uiInventry.ITEM_TYPE.souls, need)) {
                     // Row 5 is bullets, which go to the player's first internal unit bank instead
                     // of the inventory list.
                     if (index == 5) {
                         GiveBullets();
                     } else {
-                        SingletonMonoBehaviour<uiInventry>.Ins.AddItem(itemType, TRADE_UNITS);
+                        uiInventry.Ins.AddItem(itemType, TRADE_UNITS);
                     }
                 }
             } else if (IsSellMode()) {
                 // Selling needs at least TRADE_UNITS of the item; with fewer, nothing changes.
-                if (SingletonMonoBehaviour<uiInventry>.Ins.IsHaveItem(itemType, TRADE_UNITS)) {
-                    SingletonMonoBehaviour<uiInventry>.Ins.DecItem(itemType, TRADE_UNITS);
-                    SingletonMonoBehaviour<uiInventry>.Ins.AddItem(uiInventry.ITEM_TYPE.souls, need);
+                if (uiInventry.Ins.IsHaveItem(itemType, TRADE_UNITS)) {
+                    uiInventry.Ins.DecItem(itemType, TRADE_UNITS);
+                    uiInventry.Ins.AddItem(uiInventry.ITEM_TYPE.souls, need);
                 }
             }
         }
@@ -160,8 +160,8 @@ public class uiPanelLevelup : SingletonMonoBehaviour<uiPanelLevelup> {
         UpdateSoulText();
     }
     void UpdateSoulText() {
-        _reftxtSoul.text = SingletonMonoBehaviour<uiInventry>.Ins.GetItem(uiInventry.ITEM_TYPE.souls).ToString();
-        SingletonMonoBehaviour<uiInventry>.Ins.Update_ui();
+        _reftxtSoul.text = uiInventry.Ins.GetItem(uiInventry.ITEM_TYPE.souls).ToString();
+        uiInventry.Ins.Update_ui();
     }
 
     /// <summary>
@@ -176,11 +176,11 @@ public class uiPanelLevelup : SingletonMonoBehaviour<uiPanelLevelup> {
         var bullets = app.Ins._player.GetComponent<vp_PlayerInventory>().InternalUnitBanks[0];
         if (isSave) {
             for (int i = 0; i < _itemBackup.Length; i++)
-                _itemBackup[i] = SingletonMonoBehaviour<uiInventry>.Ins._itemList[i];
+                _itemBackup[i] = uiInventry.Ins._itemList[i];
             _bulletBackup = bullets.Count;
         } else {
             for (int i = 0; i < _itemBackup.Length; i++)
-                SingletonMonoBehaviour<uiInventry>.Ins._itemList[i] = _itemBackup[i];
+                uiInventry.Ins._itemList[i] = _itemBackup[i];
             bullets.Count = _bulletBackup;
         }
 

@@ -20,7 +20,7 @@ public class uiPanelMap : SingletonMonoBehaviour<uiPanelMap> {
     }
     
     private void OnEnable() {
-        int activeKyotenNo = SingletonMonoBehaviour<WorldManager>.Ins.GetActiveKyotenNo();
+        int activeKyotenNo = WorldManager.Ins.GetActiveKyotenNo();
         // Child index of rootStageBtn must equal the kyoten number.
         _imgShip.position = _rootStageBtn.GetChild(activeKyotenNo).position + _shipOffset;
         UpdateStageTako();
@@ -30,7 +30,7 @@ public class uiPanelMap : SingletonMonoBehaviour<uiPanelMap> {
         for (int i = 0; i < _rootStageTako.childCount; ++i) {
             // Children at indexes at or above the found count stay visible; those below it are
             // hidden.
-            _rootStageTako.GetChild(i).gameObject.SetActive(i >= SingletonMonoBehaviour<uiStatas>.Ins._foundKyoten);
+            _rootStageTako.GetChild(i).gameObject.SetActive(i >= uiStatas.Ins._foundKyoten);
         }
     }
 
@@ -57,14 +57,14 @@ public class uiPanelMap : SingletonMonoBehaviour<uiPanelMap> {
         int idx = stageIndex;
         UnityEngine.Debug.Log("next stage : " + idx);
       
-        int activeKyotenNo = SingletonMonoBehaviour<WorldManager>.Ins.GetActiveKyotenNo();
+        int activeKyotenNo = WorldManager.Ins.GetActiveKyotenNo();
 
         // A warp happens only when the chosen stage differs from the current one; the same stage
         // closes the map at once.
         if(activeKyotenNo != idx) {
             //move
-            SingletonMonoBehaviour<uiPanelWait>.Ins.DoWork("Loading...", () => {
-                SingletonMonoBehaviour<app>.Ins.SetPositionOnWarp(SingletonMonoBehaviour<WorldManager>.Ins.GetKyotenByIndex(idx).position);
+            uiPanelWait.Ins.DoWork("Loading...", () => {
+                app.Ins.SetPositionOnWarp(WorldManager.Ins.GetKyotenByIndex(idx).position);
             }, () =>{
                 Close();
             });
@@ -77,7 +77,7 @@ public class uiPanelMap : SingletonMonoBehaviour<uiPanelMap> {
         gameObject.SetActive(false);
 
         //next
-        SingletonMonoBehaviour<app>.Ins.SetState(app.STATE.game);
+        app.Ins.SetState(app.STATE.game);
     }
     /// <summary>
     /// With close set, Close runs a second time after OnShipArrived has already closed or queued a

@@ -8,9 +8,9 @@ public class uiPanelMenu : SingletonMonoBehaviour<uiPanelMenu> {
 
     void StartNewGame() {
         // DefLoad is used for a new game, then the intro state follows.
-        SingletonMonoBehaviour<uiPanelWait>.Ins.DoWork("Loading...", () => {
-            SingletonMonoBehaviour<app>.Ins.SaveLoad(IO_MODE.DefLoad);
-            SingletonMonoBehaviour<app>.Ins.SetState(app.STATE.op);
+        uiPanelWait.Ins.DoWork("Loading...", () => {
+            app.Ins.SaveLoad(IO_MODE.DefLoad);
+            app.Ins.SetState(app.STATE.op);
         } );
     }
 
@@ -19,8 +19,8 @@ public class uiPanelMenu : SingletonMonoBehaviour<uiPanelMenu> {
             case "btnStart":
                 // Overwriting existing save data asks first using message 2; no save data starts
                 // at once.
-                if (SingletonMonoBehaviour<app>.Ins.IsSavedData()) {
-                    SingletonMonoBehaviour<uiPanelMsgbox>.Ins.Show(2, (isOk) => {
+                if (app.Ins.IsSavedData()) {
+                    uiPanelMsgbox.Ins.Show(2, (isOk) => {
                         if (isOk)
                             StartNewGame();
                     });
@@ -30,10 +30,10 @@ public class uiPanelMenu : SingletonMonoBehaviour<uiPanelMenu> {
                 break;
             case "btnContinue":
                 // Continue does nothing without save data.
-                if (SingletonMonoBehaviour<app>.Ins.IsSavedData()) {
-                    SingletonMonoBehaviour<uiPanelWait>.Ins.DoWork("Loading...", () => {
-                        SingletonMonoBehaviour<app>.Ins.SaveLoad(IO_MODE.Load);
-                        SingletonMonoBehaviour<app>.Ins.SetState(app.STATE.game);
+                if (app.Ins.IsSavedData()) {
+                    uiPanelWait.Ins.DoWork("Loading...", () => {
+                        app.Ins.SaveLoad(IO_MODE.Load);
+                        app.Ins.SetState(app.STATE.game);
                     });
                 }
                 break;
@@ -43,11 +43,11 @@ public class uiPanelMenu : SingletonMonoBehaviour<uiPanelMenu> {
                 break;
 
             case "btnHelp":
-                SingletonMonoBehaviour<uiPanelHelp>.Ins.gameObject.SetActive(!SingletonMonoBehaviour<uiPanelHelp>.Ins.gameObject.activeSelf);
+                uiPanelHelp.Ins.gameObject.SetActive(!uiPanelHelp.Ins.gameObject.activeSelf);
                 break;
 
             case "btnAd":
-                SingletonMonoBehaviour<YGAdMobRewardAdManager>.Ins.LoadStart(() => {
+                YGAdMobRewardAdManager.Ins.LoadStart(() => {
                     // The banner is hidden once the reward ad load starts its callback.
                     AdMobManager.Ins._bannerView.Hide();
                 });

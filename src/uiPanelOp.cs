@@ -31,7 +31,7 @@ public class uiPanelOp : SingletonMonoBehaviour<uiPanelOp> {
                     _rootPanel.GetChild(_pageIndex).gameObject.SetActive(true);
                 } else {
                     // Pressing next on the last page loads the default stage.
-                    SingletonMonoBehaviour<app>.Ins.DoLoadingDefStage();
+                    app.Ins.DoLoadingDefStage();
                 }
                 break;
         }
