@@ -8,7 +8,7 @@ using UnityEngine;
 public class CraftData : Singleton<CraftData>
 {
 
-    private System.Collections.Generic.List<System.Collections.Generic.List<CraftData.CData>> _craftList;
+    private List<List<CData>> _craftList;
 
     /// <summary>
     /// One line per CRAFT_ITEM in enum order, as name=item:count,item:count. The line order, not
@@ -19,59 +19,47 @@ public class CraftData : Singleton<CraftData>
     private void InitData()
     {
         // The list is built only once; later calls reuse it.
-        if ((object)this._craftList != null)
+        if (_craftList != null)
         {
             return;
         }
-        this._craftList = new System.Collections.Generic.List<System.Collections.Generic.List<CraftData.CData>>();
+        _craftList = new List<List<CData>>();
         // Spaces are stripped so that padded entries such as "wood:6    " parse.
-        this._craftDataText = this._craftDataText.Replace(" ", string.Empty);
-        string[] lines = this._craftDataText.Split(new char[]
-                                                     {
-                '\n'
-                                                     });
+        _craftDataText = _craftDataText.Replace(" ", string.Empty);
+        string[] lines = _craftDataText.Split('\n');
         for (int lineIndex = 0; lineIndex < lines.Length; lineIndex++)
         {
             if (lines[lineIndex] == string.Empty)
             {
                 continue;
             }
-            string[] pair = lines[lineIndex].Split(new char[]
-                                    {
-                '='
-                                    });
+            string[] pair = lines[lineIndex].Split('=');
             // "none=" still adds an empty recipe, so later recipes keep their enum index.
             if (pair.Length != 2 || pair[1] == string.Empty)
             {
-                this._craftList.Add(new System.Collections.Generic.List<CraftData.CData>());
+                _craftList.Add(new List<CData>());
             }
             else
             {
-                string[] entries = pair[1].Split(new char[]
-                                        {
-                    ','
-                                        });
-                System.Collections.Generic.List<CraftData.CData> recipe = new System.Collections.Generic.List<CraftData.CData>();
+                string[] entries = pair[1].Split(',');
+                List<CData> recipe = new List<CData>();
                 for (int entryIndex = 0; entryIndex < entries.Length; entryIndex++)
                 {
-                    string[] values = entries[entryIndex].Split(new char[]
-                                            {
-                        ':'
-                                            });
-                    CraftData.CData data = new CraftData.CData();
+                    string[] values = entries[entryIndex].Split(':');
+                    CData data = new CData();
                     // Enum.Parse throws on an unknown item name, and Convert.ToInt32 throws on a
                     // non-numeric count.
                     data._itemType = (uiInventry.ITEM_TYPE)System.Enum.Parse(typeof(uiInventry.ITEM_TYPE), values[0]);
                     data._count = System.Convert.ToInt32(values[1]);
                     recipe.Add(data);
                 }
-                this._craftList.Add(recipe);
+                _craftList.Add(recipe);
             }
         }
         // Only logs a mismatch. Lookups by enum index can still go out of range afterwards.
-        if (this._craftList.Count != 12)
+        if (_craftList.Count != (int)WorldManager.CRAFT_ITEM.max)
         {
-            UnityEngine.Debug.LogError("error ： データ設定がおかしい");
+            Debug.LogError("error ： データ設定がおかしい");
         }
     }
 
@@ -81,28 +69,20 @@ public class CraftData : Singleton<CraftData>
     /// </summary>
     public bool IsHaveCraftItem(WorldManager.CRAFT_ITEM item)
     {
-        this.InitData();
+        InitData();
         if (app.Ins._opt_mugenItem)
         {
             return true;
         }
 
         // Casting the enum to an index relies on the recipe lines being in enum order.
-        for (int index = (int)item, i = 0; i < this._craftList[index].Count; i++)
+        for (int index = (int)item, i = 0; i < _craftList[index].Count; i++)
         {
-            CraftData.CData data = this._craftList[index][i];
+            CData data = _craftList[index][i];
 
             if (uiInventry.Ins._itemList[(int)data._itemType] < data._count)
             {
-                uiPanelGame.Ins.AddErrorText(string.Concat(new object[]
-                {
-                    "[",
-                    uiInventry.Ins._itemName[(int)data._itemType],
-                    "]",
-                    data._count,
-                    " : ",
-                    MyTextLocalization.Ins.GetText("not enough")
-                }));
+                uiPanelGame.Ins.AddErrorText("[" + uiInventry.Ins._itemName[(int)data._itemType] + "]" + data._count + " : " + MyTextLocalization.Ins.GetText("not enough"));
 
                 return false;
             }
@@ -117,15 +97,15 @@ public class CraftData : Singleton<CraftData>
     /// </summary>
     public bool UseCraftItem(WorldManager.CRAFT_ITEM item)
     {
-        this.InitData();
+        InitData();
         if (app.Ins._opt_mugenItem)
         {
             return true;
         }
 
-        for (int index = (int)item, i = 0; i < this._craftList[index].Count; i++)
+        for (int index = (int)item, i = 0; i < _craftList[index].Count; i++)
         {
-            CraftData.CData data = this._craftList[index][i];
+            CData data = _craftList[index][i];
             bool used = uiInventry.Ins.TryUseItem(data._itemType, data._count);
             if (!used)
             {
@@ -140,8 +120,8 @@ public class CraftData : Singleton<CraftData>
     /// </summary>
     public bool TryUseRepair(GameObject tgt, WorldManager.CRAFT_ITEM item)
     {
-        vp_DamageHandler vp_DamageHandler = tgt.GetComponent<vp_DamageHandler>();
-        if (vp_DamageHandler == null || vp_DamageHandler.CurrentHealth == vp_DamageHandler.MaxHealth)
+        vp_DamageHandler damageHandler = tgt.GetComponent<vp_DamageHandler>();
+        if (damageHandler == null || damageHandler.CurrentHealth == damageHandler.MaxHealth)
         {
             return false;
         }
@@ -159,7 +139,7 @@ public class CraftData : Singleton<CraftData>
                     // A flat 5 wood restores full health, however much damage was taken.
                     if (uiInventry.Ins.TryUseItem(uiInventry.ITEM_TYPE.wood, 5))
                     {
-                        vp_DamageHandler.CurrentHealth = vp_DamageHandler.MaxHealth;
+                        damageHandler.CurrentHealth = damageHandler.MaxHealth;
                         return true;
                     }
                     break;
@@ -198,7 +178,7 @@ public class CraftData : Singleton<CraftData>
             case WorldManager.CRAFT_ITEM.ship:
                 {
                     uiInventry inventry = uiInventry.Ins;
-                    List<uiInventry.ITEM_TYPE> cData = new List<uiInventry.ITEM_TYPE>()
+                    List<uiInventry.ITEM_TYPE> costItems = new List<uiInventry.ITEM_TYPE>()
                     {
                         uiInventry.ITEM_TYPE.wood,
                         uiInventry.ITEM_TYPE.scrap,
@@ -206,22 +186,22 @@ public class CraftData : Singleton<CraftData>
 
                     // Scrap cost grows with the level: 20 at level 0, 60 at level 2. Wood stays at
                     // 10.
-                    List<int> cData2 = new List<int>()
+                    List<int> costCounts = new List<int>()
                     {
                         10,
                         20 * (objLevel._level + 1)
                     };
 
-                    if (inventry.TryUseItemList(cData, cData2))
+                    if (inventry.TryUseItemList(costItems, costCounts))
                     {
                         // The level must rise before ResetCraftObjLevel, because MaxHealth is
                         // derived from it. The setter also swaps the material, so the new level
                         // must have an entry in _matLevel.
                         objLevel._level++;
-                        this.ResetCraftObjLevel(objLevel, item);
-                        vp_DamageHandler component = objLevel.GetComponent<vp_DamageHandler>();
+                        ResetCraftObjLevel(objLevel, item);
+                        vp_DamageHandler damageHandler = objLevel.GetComponent<vp_DamageHandler>();
                         // Refilling after the reset fills up to the new, larger MaxHealth.
-                        component.CurrentHealth = component.MaxHealth;
+                        damageHandler.CurrentHealth = damageHandler.MaxHealth;
                         return true;
                     }
                     break;
@@ -251,10 +231,10 @@ public class CraftData : Singleton<CraftData>
             case WorldManager.CRAFT_ITEM.kyoten:
             case WorldManager.CRAFT_ITEM.ship:
                 {
-                    vp_DamageHandler component = objLevel.GetComponent<vp_DamageHandler>();
+                    vp_DamageHandler damageHandler = objLevel.GetComponent<vp_DamageHandler>();
                     // MaxHealth is 10 per level step: level 0 gives 10, level 3 gives 40.
                     // CurrentHealth is left unchanged here.
-                    component.MaxHealth = 10 * (objLevel._level + 1);
+                    damageHandler.MaxHealth = 10 * (objLevel._level + 1);
                     return;
                 }
             case WorldManager.CRAFT_ITEM.none:
@@ -270,15 +250,15 @@ public class CraftData : Singleton<CraftData>
     {
         // The refund and Destroy wait for the pickup effect's callback, so obj must still exist
         // when it runs.
-        uiEffectManager.Ins.DoEffect_ItemGetBy3dWorld(obj.transform.position, delegate
+        uiEffectManager.Ins.DoEffect_ItemGetBy3dWorld(obj.transform.position, () =>
         {
-            this.InitData();
+            InitData();
             WorldManager.CRAFT_ITEM craftItemType = WorldManager.Ins.Util_GameObjectToCraftItemType(obj);
-            for (int i = 0; i < this._craftList[(int)craftItemType].Count; i++)
+            for (int i = 0; i < _craftList[(int)craftItemType].Count; i++)
             {
-                CraftData.CData cData = this._craftList[(int)craftItemType][i];
+                CData data = _craftList[(int)craftItemType][i];
                 // Integer division rounds down: 5 scrap refunds 2, and 1 refunds 0.
-                uiInventry.Ins.AddItem(cData._itemType, cData._count / 2);
+                uiInventry.Ins.AddItem(data._itemType, data._count / 2);
             }
             Object.Destroy(obj);
         });
