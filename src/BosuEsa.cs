@@ -114,11 +114,11 @@ public class BosuEsa : MonoBehaviour
 	}
 	private GameObject SpawnEnemy(SpawnEnemyDataRaw data)
 	{
-		GameObject gameObject = Object.Instantiate<GameObject>(WorldManager.Ins._prefabBosuEnemyList[data._enemyIndex], WorldManager.Ins._rootBosuEnemy);
-		gameObject.transform.position = data._transform.position + MyUtil.GetRandomDirUpY();
-		gameObject.transform.rotation = data._transform.rotation;
+		GameObject enemy = Object.Instantiate(WorldManager.Ins._prefabBosuEnemyList[data._enemyIndex], WorldManager.Ins._rootBosuEnemy);
+		enemy.transform.position = data._transform.position + MyUtil.GetRandomDirUpY();
+		enemy.transform.rotation = data._transform.rotation;
 		// Prefabs without a Reset receiver are allowed.
-		gameObject.SendMessage("Reset", SendMessageOptions.DontRequireReceiver);
-		return gameObject;
+		enemy.SendMessage("Reset", SendMessageOptions.DontRequireReceiver);
+		return enemy;
 	}
 }

@@ -33,8 +33,8 @@ public class BreakTexChanger : MonoBehaviour
 		_texBreakList.Add(_texBreak04);
 		_texBreakList.Add(_texBreak05);
 		_materials = new List<Material>();
-		SkinnedMeshRenderer[] componentsInChildren = GetComponentsInChildren<SkinnedMeshRenderer>();
-		foreach (SkinnedMeshRenderer meshRenderer in componentsInChildren)
+		SkinnedMeshRenderer[] meshRenderers = GetComponentsInChildren<SkinnedMeshRenderer>();
+		foreach (SkinnedMeshRenderer meshRenderer in meshRenderers)
 		{
 			// Reading materials gives this renderer its own material instances, so swaps stay on
 			// this object.
@@ -87,8 +87,8 @@ public class BreakTexChanger : MonoBehaviour
 		{
 			// A stage texture must share its base texture's name. If no match is found, the base
 			// texture is used.
-			int found = _texBreakList[idx].FindIndex((Texture item) => item.name.Equals(tex.name));
-			Texture target = ((found < 0) ? tex : _texBreakList[idx][found]);
+			int found = _texBreakList[idx].FindIndex(item => item.name.Equals(tex.name));
+			Texture target = (found < 0) ? tex : _texBreakList[idx][found];
 			foreach (Material material in _materials)
 			{
 				if (material.mainTexture.name.Equals(target.name))

@@ -29,11 +29,11 @@ public class CraftObjLevel : MonoBehaviour
 
     private void Awake()
     {
-        this._meshRenderer = base.GetComponent<MeshRenderer>();
+        _meshRenderer = GetComponent<MeshRenderer>();
         if (_meshRenderer == null)
         {
             // Falls back to a child renderer when the mesh sits below the root.
-            this._meshRenderer = base.GetComponentInChildren<MeshRenderer>();
+            _meshRenderer = GetComponentInChildren<MeshRenderer>();
         }
     }
 
@@ -53,7 +53,7 @@ public class CraftObjLevel : MonoBehaviour
     public bool IsMaxLevel()
     {
         // The top level is the last material index.
-        return this._level == this._matLevel.Length - 1;
+        return _level == _matLevel.Length - 1;
     }
 
 

@@ -867,7 +867,7 @@ public class MyUtil
     //メモリに保存していある値のgameobjectコピー
     public static GameObject CloneGameObject(GameObject src)
     {
-        GameObject clone = (GameObject)GameObject.Instantiate(src);
+        GameObject clone = GameObject.Instantiate(src);
         // Assigning parent keeps the world pose, so local position and scale are copied afterwards
         // to match the source.
         clone.transform.parent = src.transform.parent;
@@ -950,6 +950,6 @@ public class MyUtil
     public static GameObject Spawn(GameObject prefab, Transform tf)
     {
         // The spawned object has no parent. Only its position and rotation come from tf.
-        return (GameObject)UnityEngine.Object.Instantiate(prefab, tf.position, tf.rotation);
+        return UnityEngine.Object.Instantiate(prefab, tf.position, tf.rotation);
     }
 }

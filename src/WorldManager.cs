@@ -159,7 +159,7 @@ public class WorldManager : SingletonMonoBehaviour<WorldManager>,ISaveData {
 			Vector3[] ia = new Vector3[]{ Vector3.right, Vector3.back, Vector3.right + Vector3.back};
 			Transform kyotenTrs = GetKyotenByIndex(0);
 			foreach (Vector3 dir in ia) {
-				GameObject obj = (GameObject)GameObject.Instantiate (_prefabCraftItemList [(int)CRAFT_ITEM.ita], _rootCraftObject);
+				GameObject obj = GameObject.Instantiate (_prefabCraftItemList [(int)CRAFT_ITEM.ita], _rootCraftObject);
 				obj.transform.position = kyotenTrs.position + dir * 2;
 			}
 		}
@@ -192,7 +192,6 @@ public class WorldManager : SingletonMonoBehaviour<WorldManager>,ISaveData {
 	}
 
 	public void Tool_craft(CRAFT_ITEM item) {
-		Transform weponHolder = _rootCraftObject;
 		app.Ins.Tool_setWeapon(app.WEAPON_TYPE.knife);
 		craftItem = item;
 		// Hide every preview first so that only the selected item's preview stays visible.
@@ -216,9 +215,9 @@ public class WorldManager : SingletonMonoBehaviour<WorldManager>,ISaveData {
 		// method still returns true when either check fails.
 		if (CraftData.Ins.IsHaveCraftItem(craftItem) && !IsHaveCraftData (craftItem, _dummyCraftItemList [(int)craftItem].transform)) {
 			CraftData.Ins.UseCraftItem(craftItem );
-			GameObject obj = (GameObject)GameObject.Instantiate (_prefabCraftItemList [(int)craftItem], _rootCraftObject);
+			GameObject obj = GameObject.Instantiate (_prefabCraftItemList [(int)craftItem], _rootCraftObject);
 			obj.transform.position = _dummyCraftItemList [(int)craftItem].transform.position;
-			obj.transform.rotation = _dummyCraftItemList [(int)craftItem].transform.rotation;;
+			obj.transform.rotation = _dummyCraftItemList [(int)craftItem].transform.rotation;
 		}
 
 		// ita 連続建築
@@ -532,7 +531,7 @@ public class WorldManager : SingletonMonoBehaviour<WorldManager>,ISaveData {
 				if (type == CRAFT_ITEM.bosuEsa) {
 					continue;
 				}
-				GameObject obj = (GameObject)GameObject.Instantiate (_prefabCraftItemList [craftItem], _rootCraftObject);
+				GameObject obj = GameObject.Instantiate (_prefabCraftItemList [craftItem], _rootCraftObject);
 				app.Util_SaveLoadTransform(mode, saveKey + "craftObj_pos" + i , obj.transform);
 				CraftObjLevel objLvl = obj.GetComponent<CraftObjLevel> ();
 				if (objLvl != null) {

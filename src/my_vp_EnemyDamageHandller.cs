@@ -56,30 +56,30 @@ public class My_vp_EnemyDamageHandller : vp_DamageHandler
         {
             if (obj != null)
             {
-                GameObject instance = (GameObject)vp_Utility.Instantiate(obj, base.Transform.position, base.Transform.rotation);
-                if (base.Source != null && instance != null)
+                GameObject instance = (GameObject)vp_Utility.Instantiate(obj, Transform.position, Transform.rotation);
+                if (Source != null && instance != null)
                 {
-                    vp_TargetEvent<Transform>.Send(instance.transform, "SetSource", base.OriginalSource, vp_TargetEventOptions.DontRequireReceiver);
+                    vp_TargetEvent<Transform>.Send(instance.transform, "SetSource", OriginalSource, vp_TargetEventOptions.DontRequireReceiver);
                 }
             }
         }
         // With no respawner the enemy is destroyed; otherwise it is only hidden so it can come
         // back.
-        if (base.Respawner == null)
+        if (Respawner == null)
         {
-            vp_Utility.Destroy(base.gameObject);
+            vp_Utility.Destroy(gameObject);
         }
         else
         {
             RemoveBulletHoles();
-            vp_Utility.Activate(base.gameObject, false);
+            vp_Utility.Activate(gameObject, false);
         }
         m_InstaKill = false;
 
         // Only the master reports the kill in multiplayer.
         if (vp_Gameplay.IsMultiplayer && vp_Gameplay.IsMaster)
         {
-            vp_GlobalEvent<Transform>.Send("TransmitKill", base.transform.root);
+            vp_GlobalEvent<Transform>.Send("TransmitKill", transform.root);
         }
     }
 

@@ -13,21 +13,21 @@ public class My_vp_FPPlayerDamageHandler : vp_FPPlayerDamageHandler
 
         if (!enabled) return;
 
-        if (!vp_Utility.IsActive(base.gameObject))
+        if (!vp_Utility.IsActive(gameObject))
         {
             return;
         }
         _DamageLocal(new vp_DamageInfo(damage, null, vp_DamageInfo.DamageType.None));
-        base.FPPlayer.HUDDamageFlash.Send(new vp_DamageInfo(damage, null, vp_DamageInfo.DamageType.None));
+        FPPlayer.HUDDamageFlash.Send(new vp_DamageInfo(damage, null, vp_DamageInfo.DamageType.None));
         // The shake direction is picked at random, with a size that grows with the damage.
-        base.FPPlayer.HeadImpact.Send((UnityEngine.Random.value < 0.5f) ? (damage * CameraShakeFactor) : (-(damage * CameraShakeFactor)));
+        FPPlayer.HeadImpact.Send(UnityEngine.Random.value < 0.5f ? damage * CameraShakeFactor : -(damage * CameraShakeFactor));
     }
 
     void _DamageLocal(vp_DamageInfo damageInfo)
         {
             if (!enabled) return;
 
-            if (!vp_Utility.IsActive(base.gameObject))
+            if (!vp_Utility.IsActive(gameObject))
             {
                 return;
             }
@@ -52,18 +52,18 @@ public class My_vp_FPPlayerDamageHandler : vp_FPPlayerDamageHandler
             {
                 if (damageInfo.Source != null)
                 {
-                    base.Source = damageInfo.Source;
+                    Source = damageInfo.Source;
                 }
                 if (damageInfo.OriginalSource != null)
                 {
-                    base.OriginalSource = damageInfo.OriginalSource;
+                    OriginalSource = damageInfo.OriginalSource;
                 }
             }
 
 
 
             // A melee hit whose source is this player's own transform is ignored.
-            if (damageInfo.Type == vp_DamageInfo.DamageType.Melee && m_Source == base.Transform)
+            if (damageInfo.Type == vp_DamageInfo.DamageType.Melee && m_Source == Transform)
             {
                 return;
             }
@@ -79,7 +79,7 @@ public class My_vp_FPPlayerDamageHandler : vp_FPPlayerDamageHandler
             // A new vp_DamageInfo built with a null source is never passed on.
             if (vp_Gameplay.IsMultiplayer && damageInfo.Source != null)
             {
-                vp_GlobalEvent<Transform, Transform, float>.Send("TransmitDamage", base.Transform.root, damageInfo.OriginalSource, damageInfo.Damage);
+                vp_GlobalEvent<Transform, Transform, float>.Send("TransmitDamage", Transform.root, damageInfo.OriginalSource, damageInfo.Damage);
             }
 
 
