@@ -1,7 +1,6 @@
 using UnityEngine;
 
-public class
-AIArrowBox : MonoBehaviour
+public class AIArrowBox : MonoBehaviour
 {
     public GameObject _prefabArrow;
     public Transform _refShotPosition;

@@ -170,7 +170,7 @@ public class AIEnemyTako : MonoBehaviour
     [AnimatorStateMachineUtil.StateEnterMethod("Base Layer.attack1down")]
     public void Shot1()
     {
-        GameObject go = Instantiate(_prefabShot, _refShotPosition.position, _refShotPosition.rotation);
+        Instantiate(_prefabShot, _refShotPosition.position, _refShotPosition.rotation);
     }
 
     [AnimatorStateMachineUtil.StateEnterMethod("Base Layer.attack5down")]

@@ -24,7 +24,7 @@ public class AIShark02 : MonoBehaviour
 
 
     Rigidbody rigidbody;
-    float AtackStartTime;
+    float attackStartTime;
 
     void Start()
     {
@@ -50,7 +50,7 @@ public class AIShark02 : MonoBehaviour
 
         // Counts up in every state. It is reset when an attack begins, and after 20 seconds
         // attackMove gives up.
-        AtackStartTime += Time.deltaTime;
+        attackStartTime += Time.deltaTime;
 
         switch (_state) {
             case STATE.none:
@@ -65,7 +65,7 @@ public class AIShark02 : MonoBehaviour
                     // Aims at a point rotated 30° around the player on a 20-unit circle. Example:
                     // a shark due east of the player steers toward a point 30° further around, 20
                     // units from the player.
-                    Vector3 newpos = Quaternion.AngleAxis(30, Vector3.up) * toDir * around_a;
+                    Vector3 newpos = Quaternion.AngleAxis(30, Vector3.up) * toDir * aroundRadius;
                     newpos += app.Ins._player.position;
 
                     // The aim point is always at depth -5, whatever the player's height.
@@ -82,7 +82,7 @@ public class AIShark02 : MonoBehaviour
 
                         transform.DOLookAt(app.Ins._player.position, 3).OnComplete(() =>
                         { 
-                            AtackStartTime = 0.0f;
+                            attackStartTime = 0.0f;
                                 //回転後に前方方向を決める
                             transform.LookAt(app.Ins._player.position, Vector3.up);
                             ChangeState(STATE.attackMove);
@@ -95,16 +95,16 @@ public class AIShark02 : MonoBehaviour
             case STATE.attackMove:
                 {
                     //もしもプレイヤーから離れたら以下の処理
-                    if (!app.Ins.IsPlayerInWater() || AtackStartTime > 20.0f)
+                    if (!app.Ins.IsPlayerInWater() || attackStartTime > 20.0f)
                     {
-                        AtackStartTime = 0.0f;
+                        attackStartTime = 0.0f;
                         ChangeState(STATE.around);
                     }
 
                     //水上として
                     if (transform.position.y >= _WaterY - 1.0f)
                     {
-                        AtackStartTime = 0.0f;
+                        attackStartTime = 0.0f;
 
                         transform.position = new Vector3(transform.position.x, _WaterY - 1.0f, transform.position.z);
                         ChangeState(STATE.around);
@@ -121,5 +121,5 @@ public class AIShark02 : MonoBehaviour
         rigidbody.velocity = transform.forward * _speed;
     }
 
-    float around_a = 20.0f;
+    float aroundRadius = 20.0f;
 }

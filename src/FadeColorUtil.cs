@@ -43,9 +43,9 @@ public class FadeColorUtil
             text.color = Color.Lerp(text.color, clearColor, _timer);
         }
 
-        foreach (var text in _images)
+        foreach (var image in _images)
         {
-            text.color = Color.Lerp(text.color, clearColor, _timer);
+            image.color = Color.Lerp(image.color, clearColor, _timer);
         }
 
         foreach (var outline in _outLines)
@@ -70,9 +70,9 @@ public class FadeColorUtil
             text.color = textColor;
         }
 
-        foreach (var text in _images)
+        foreach (var image in _images)
         {
-            text.color = imageColor;
+            image.color = imageColor;
         }
 
         foreach (var outline in _outLines)

@@ -43,12 +43,12 @@ public class HpBarManager : SingletonMonoBehaviour<HpBarManager>
     }
 
 
-    void my_UpdateSizedelta(RectTransform ta, HpBar hpbar)
+    void my_UpdateSizedelta(RectTransform barFill, HpBar hpbar)
     {
         // Example: 25 of 100 HP makes the fill 25 percent of its full width; a zero _HpMax divides
         // by zero.
         float rate = hpbar._Hp / hpbar._HpMax;
-        ta.sizeDelta = new Vector2(_hp100Sizedelta.x * rate, _hp100Sizedelta.y);
+        barFill.sizeDelta = new Vector2(_hp100Sizedelta.x * rate, _hp100Sizedelta.y);
     }
 
 
@@ -62,15 +62,15 @@ public class HpBarManager : SingletonMonoBehaviour<HpBarManager>
             //足りないなら追加生成する
             if (_hpBarList.Count > _uiHpBarList.Count)
             {
-                var ta = GameObject.Instantiate(_prefabUiHpBar);
-                ta.transform.SetParent(transform);
-                ta.SetActive(false);
+                var uiHpBar = GameObject.Instantiate(_prefabUiHpBar);
+                uiHpBar.transform.SetParent(transform);
+                uiHpBar.SetActive(false);
                 // A UI bar is only added when the registered count exceeds the pool, so the pool
                 // never shrinks.
-                _uiHpBarList.Add(ta.transform);
+                _uiHpBarList.Add(uiHpBar.transform);
 
                 // The prefab needs a grandchild at index 0 under child 0; its width shows the HP.
-                _uiHpBarChildList.Add(ta.transform.GetChild(0).GetChild(0).GetComponent<RectTransform>());
+                _uiHpBarChildList.Add(uiHpBar.transform.GetChild(0).GetChild(0).GetComponent<RectTransform>());
 
                 // データ初期化
                 if (_uiHpBarChildList.Count == 1)

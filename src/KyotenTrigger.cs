@@ -14,8 +14,8 @@ public class KyotenTrigger : MonoBehaviour {
 
 	void OnTriggerEnter(Collider other)
 	{
-		// Reads the ninth character of the parent's name as a digit; '3' minus 48 gives 3.
-		int no = transform.parent.gameObject.name[8]-48;
+		// Reads the ninth character of the parent's name as a digit; '3' minus '0' gives 3.
+		int no = transform.parent.gameObject.name[8] - '0';
 
 		app.Ins.OnKyoten(no,other.transform,transform);
 	}

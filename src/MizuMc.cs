@@ -42,21 +42,19 @@ public class MizuMc : MonoBehaviour, ICraftObject
             _objNoMizu.SetActive(true);
             _ef.gameObject.SetActive(!_objNoMizu.activeSelf);
             // Fired once per cycle because obj1 is shown again in the same frame.
-            SendMizuDorop();
+            SendMizuDrop();
         }
     }
 
     // どりんく
-    void SendMizuDorop()
+    void SendMizuDrop()
     {
         uiEffectManager.Ins.DoEffect_StatasUpBy3dWorld(transform.position, () =>
         {
-            var rref = uiStatas.Ins.GetBar(uiStatas.BAR_TYPE.water);
-            var v = rref.value;
+            var waterBar = uiStatas.Ins.GetBar(uiStatas.BAR_TYPE.water);
             // Adds 30 to the water bar once the effect finishes; the bar's own limits decide any
             // clamping.
-            v += 30f;
-            rref.value = v;
+            waterBar.value += 30f;
         }
          );
     }

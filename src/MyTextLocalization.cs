@@ -9,13 +9,13 @@ public class MyTextLocalization : SingletonMonoBehaviour<MyTextLocalization>
 {
     public TextAsset localizationFile;
 
-    MyLocalizatioData _lob = new MyLocalizatioData();
+    MyLocalizatioData _localizeData = new MyLocalizatioData();
 
     protected override void Awake()
     {
         base.Awake();
         // 重要 : 先に翻訳用のテキストをセットする
-        _lob.Setup(localizationFile);
+        _localizeData.Setup(localizationFile);
     }
 
     // Update is called once per frame
@@ -28,20 +28,20 @@ public class MyTextLocalization : SingletonMonoBehaviour<MyTextLocalization>
     {
 
         // Column 0 holds the English text, so it is used as is.
-        if (_lob._langIndex == 0)
+        if (_localizeData._langIndex == 0)
         {
             return engText; // 英語はそのまま表示
         }
 
         // Row 0 is the language header and may match by chance; the search is linear and stops at
         // the first row with the same English text.
-        for (var i = 0; i < _lob._csvTable.GetLength(0); i++)
+        for (var i = 0; i < _localizeData._csvTable.GetLength(0); i++)
         {
-            var txt = _lob._csvTable[i][0];
+            var txt = _localizeData._csvTable[i][0];
 
             if (txt == engText)
             {
-                return _lob.GetText(i);
+                return _localizeData.GetText(i);
             }
         }
 

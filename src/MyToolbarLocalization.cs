@@ -9,13 +9,13 @@ public class MyToolbarLocalization : MonoBehaviour
 {
     public TextAsset localizationFile;
 
-    MyLocalizatioData _lob = new MyLocalizatioData();
+    MyLocalizatioData _localizeData = new MyLocalizatioData();
 
     // Use this for initialization
     void Awake()
     {
         // 重要 : 先に翻訳用のテキストをセットする
-        _lob.Setup(localizationFile, () =>
+        _localizeData.Setup(localizationFile, () =>
         {
             // maincanvasをもらってきて、collectionowhtextコンポネントを取得して、テーブルIDとマージする。
 
@@ -25,7 +25,7 @@ public class MyToolbarLocalization : MonoBehaviour
             foreach (var rootTran in MyUtil.FindFromAllChildList(MyUtil.FindRoot("Canvas").transform, "toolText"))
             {
                 var txt = rootTran.GetComponent<Text>();
-                txt.text = _lob.GetText(i++);
+                txt.text = _localizeData.GetText(i++);
             }
         });
 

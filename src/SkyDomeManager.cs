@@ -11,7 +11,7 @@ public class SkyDomeManager : SingletonMonoBehaviour<SkyDomeManager>
     public float _dayTime;
     #endregion
     #region private
-    Material matMat;
+    Material skyMaterial;
     Transform rootClouds;
     float oldDayTime;
 
@@ -19,7 +19,7 @@ public class SkyDomeManager : SingletonMonoBehaviour<SkyDomeManager>
     {
         base.Awake();
         rootClouds = transform.Find("Clouds");
-        matMat = GetComponent<Renderer>().sharedMaterial;
+        skyMaterial = GetComponent<Renderer>().sharedMaterial;
     }
 
     #endregion
@@ -39,10 +39,10 @@ public class SkyDomeManager : SingletonMonoBehaviour<SkyDomeManager>
         _dayTime += Time.deltaTime * _speed;
         // Listeners receive both old and new time so they can detect a threshold crossed within
         // one frame.
-        if ((_event_OnTime != null))
+        if (_event_OnTime != null)
             _event_OnTime(oldDayTime, _dayTime);
 
-        matMat.SetTextureOffset("_MainTex", new Vector2(_dayTime, 0));
+        skyMaterial.SetTextureOffset("_MainTex", new Vector2(_dayTime, 0));
     }
 
     void UpdateClouds()

@@ -50,7 +50,7 @@ public class WorldManager : SingletonMonoBehaviour<WorldManager>,ISaveData {
 	int onWater_spawnIndex;
 	Dictionary<string, int>	dicObjTypeToIndex;
 
-	private float nextSpaenTime = SPAWN_SPAN;
+	private float nextSpawnTime = SPAWN_SPAN;
 
 	[SerializeField]
 	private float spawn_range = 30f;
@@ -127,9 +127,9 @@ public class WorldManager : SingletonMonoBehaviour<WorldManager>,ISaveData {
 				dummyTrs.position = MyUtil.Snap(dummyTrs.position, SPAWN_SPAN);
 			} else {
 
-				Vector3 up = app.Ins._player.forward;
-				up.y = 0;
-				dummyTrs.LookAt (dummyTrs.position + up);
+				Vector3 forward = app.Ins._player.forward;
+				forward.y = 0;
+				dummyTrs.LookAt (dummyTrs.position + forward);
 				// Other buildings face the player's horizontal forward, rounded to 45-degree
 				// steps; y is zeroed first so the yaw does not pitch with the camera.
 				dummyTrs.rotation = Quaternion.Euler (MyUtil.Snap (dummyTrs.rotation.eulerAngles, 45f));
@@ -168,7 +168,7 @@ public class WorldManager : SingletonMonoBehaviour<WorldManager>,ISaveData {
 	public void CreateTestWorld(int sizeWh) {
 		Object.Instantiate(GetPrefabCraftItem(CRAFT_ITEM.kyoten), Vector3.zero, Quaternion.identity, _rootGround);
 
-		int itaSzie = 2;
+		int itaSize = 2;
 		// Fills a 2*sizeWh by 2*sizeWh grid of floor tiles, skipping the origin cell where the
 		// outpost stands. With sizeWh 2 that makes 15 tiles from -4 to 2 on each axis.
 		for (int i=-sizeWh; i<sizeWh; i++) {
@@ -176,7 +176,7 @@ public class WorldManager : SingletonMonoBehaviour<WorldManager>,ISaveData {
 				if (j == 0 && i == 0) {
 					continue;
 				}
-				Object.Instantiate(GetPrefabCraftItem(CRAFT_ITEM.ita), new Vector3(j * itaSzie, 0, i* itaSzie), Quaternion.identity, _rootGround);
+				Object.Instantiate(GetPrefabCraftItem(CRAFT_ITEM.ita), new Vector3(j * itaSize, 0, i* itaSize), Quaternion.identity, _rootGround);
 			}
 		}
 	}
@@ -320,10 +320,10 @@ public class WorldManager : SingletonMonoBehaviour<WorldManager>,ISaveData {
 
 	public void DoSpawn_itemOnWater() {
 
-		nextSpaenTime -= Time.deltaTime;
-		if (nextSpaenTime < 0) {
+		nextSpawnTime -= Time.deltaTime;
+		if (nextSpawnTime < 0) {
 			Vector3 playerPos = app.Ins._player.position;
-            nextSpaenTime = SPAWN_SPAN;
+            nextSpawnTime = SPAWN_SPAN;
             // Spawn points are used round-robin. If the next one is already active, the timer is
             // set to 0 so another point is tried on the next frame.
             Transform trs = _rootSpawnItemOnWater.GetChild(onWater_spawnIndex ++);
@@ -333,7 +333,7 @@ public class WorldManager : SingletonMonoBehaviour<WorldManager>,ISaveData {
 			}
 
 			if (trs.gameObject.activeSelf) {
-                nextSpaenTime = 0;
+                nextSpawnTime = 0;
                 return;
 			}
 

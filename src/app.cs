@@ -166,9 +166,9 @@ public class app : SingletonMonoBehaviour<app>
                 // reset, and both characters return to the start positions.
                 case STATE.gameClear:
                     MyUtil.FindRoot("anim_ending").SetActive(false);
-                    var playerTf = WorldManager.Ins.transform.Find("Water");
-                    playerTf.GetComponent<GroundMugenController>()._refPlayer = Ins._player;
-                    playerTf.localScale = Vector3.one;
+                    var waterTf = WorldManager.Ins.transform.Find("Water");
+                    waterTf.GetComponent<GroundMugenController>()._refPlayer = Ins._player;
+                    waterTf.localScale = Vector3.one;
                     SkyDomeManager.Ins.GetComponent<FollowTargetXZ>()._target = Ins._player;
                     setPlayerUseGirl(true);
                     Init_playerGirlDefPos();
@@ -503,8 +503,8 @@ public class app : SingletonMonoBehaviour<app>
     {
         // Uses the fractional part of the day, inclusive at both ends: 2.45 gives 0.45, which is
         // night.
-        var date = _refSkyDomeManager._dayTime % 1;
-        return date >= 0.3f && date <= 0.6f;
+        var timeOfDay = _refSkyDomeManager._dayTime % 1;
+        return timeOfDay >= 0.3f && timeOfDay <= 0.6f;
     }
 
     void Init_playerGirlDefPos()

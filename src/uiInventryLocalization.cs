@@ -6,17 +6,17 @@ public class uiInventryLocalization : SingletonMonoBehaviour<uiInventryLocalizat
 {
     #region localize
     public TextAsset localizationFile;
-    MyLocalizatioData _lozalizeData = new MyLocalizatioData();
+    MyLocalizatioData _localizeData = new MyLocalizatioData();
     List<string> _localizeTextList;
     #endregion
     protected override void Awake() {
         base.Awake();
 
-        _lozalizeData.Setup(localizationFile, ()=> {
+        _localizeData.Setup(localizationFile, ()=> {
             _localizeTextList = new List<string>();
             // Starts at row 1, skipping the header row, so name index 0 matches ITEM_TYPE 0.
-            for(int i = 1; i < _lozalizeData._csvTable.Length; i++) {
-                _localizeTextList.Add(_lozalizeData.GetText(i));
+            for(int i = 1; i < _localizeData._csvTable.Length; i++) {
+                _localizeTextList.Add(_localizeData.GetText(i));
             }
         });
     }

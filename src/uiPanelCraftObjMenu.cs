@@ -15,7 +15,7 @@ public class uiPanelCraftObjMenu : SingletonMonoBehaviour<uiPanelCraftObjMenu>
         delete,
         cancel
     }
-    System.Action<BTN_TYPE> _event_OnBtnClicK;
+    System.Action<BTN_TYPE> _event_OnBtnClick;
     Text txtEtc;
     protected override void Awake()
     {
@@ -36,13 +36,13 @@ public class uiPanelCraftObjMenu : SingletonMonoBehaviour<uiPanelCraftObjMenu>
         // Button children must be ordered as BTN_TYPE, because index doubles as the enum value.
         _rootMenu.GetChild((int)BTN_TYPE.Repair).gameObject.SetActive(showRepairButton);
         _rootMenu.GetChild((int)BTN_TYPE.levelUp).gameObject.SetActive(showLevelUpButton);
-        _event_OnBtnClicK = btnClickHandller;
+        _event_OnBtnClick = btnClickHandller;
     }
 
     public void OnBtnClick(GameObject sender)
     {
         // The sibling index of the clicked button is cast straight to BTN_TYPE.
-        _event_OnBtnClicK((BTN_TYPE)sender.transform.GetSiblingIndex());
+        _event_OnBtnClick((BTN_TYPE)sender.transform.GetSiblingIndex());
         gameObject.SetActive(false);
     }
 }

@@ -46,7 +46,7 @@ public class uiPanelMap : SingletonMonoBehaviour<uiPanelMap> {
             default:
                 if(sender.transform.parent == _rootStageBtn) {
                     //stage
-                    int next                             = sender.name[5] - '0';
+                    int next = sender.name[5] - '0';
 
                     MoveShip(next);
                 }
@@ -54,17 +54,16 @@ public class uiPanelMap : SingletonMonoBehaviour<uiPanelMap> {
         }
     }
     void OnShipArrived(int stageIndex) {
-        int idx = stageIndex;
-        UnityEngine.Debug.Log("next stage : " + idx);
+        UnityEngine.Debug.Log("next stage : " + stageIndex);
       
         int activeKyotenNo = WorldManager.Ins.GetActiveKyotenNo();
 
         // A warp happens only when the chosen stage differs from the current one; the same stage
         // closes the map at once.
-        if(activeKyotenNo != idx) {
+        if(activeKyotenNo != stageIndex) {
             //move
             uiPanelWait.Ins.DoWork("Loading...", () => {
-                app.Ins.SetPositionOnWarp(WorldManager.Ins.GetKyotenByIndex(idx).position);
+                app.Ins.SetPositionOnWarp(WorldManager.Ins.GetKyotenByIndex(stageIndex).position);
             }, () =>{
                 Close();
             });
