@@ -13,10 +13,9 @@ public class uiPanelLevelup : SingletonMonoBehaviour<uiPanelLevelup> {
     public UnityEngine.UI.Text _refBind_uiInventryText;
 
     /// <summary>
-    /// One slot per inventory entry restored on cancel; only the first six entries of _itemList are
-    /// saved and restored.
+    /// One slot per inventory entry, restored on cancel.
     /// </summary>
-    private int[] _itemBackup = new int[6];
+    private int[] _itemBackup = new int[(int)uiInventry.ITEM_TYPE.max];
     private int _bulletBackup;
     public event System.Action<bool> _event_OnClose;
 

@@ -22,7 +22,7 @@ public class uiStatas : SingletonMonoBehaviour<uiStatas> {
 	public float[] _decSpeed = new float[] {1,0.3f,0.3f,0.6f,5};
 	public float _pickupDist = 1000;
 
-	public bool[] _stageClear = new bool[4];
+	public bool[] _stageClear = new bool[STAGE_NUM];
 	public int _foundKyoten;
 
 	protected override void Awake (){
@@ -77,26 +77,26 @@ public class uiStatas : SingletonMonoBehaviour<uiStatas> {
 		int i = 0;
 
 		//空腹を減らす
-		i = 1;
+		i = (int)BAR_TYPE.hunger;
 		_sliderList[i].value -= Time.deltaTime * _decSpeed[i];
 
 		//空腹経過でHPを回復
 		if(_sliderList[i].value > 0){
 			// Hunger above zero heals HP at hunger's own drain rate, 0.3 per second by default.
-			_sliderList[0].value += Time.deltaTime * _decSpeed[i];
+			_sliderList[(int)BAR_TYPE.hp].value += Time.deltaTime * _decSpeed[i];
 		}
 
 		//水分を減らす
-		i = 2;
+		i = (int)BAR_TYPE.water;
 		_sliderList[i].value -= Time.deltaTime * _decSpeed[i];
 
 		//水分経過でHPを回復
 		if(_sliderList[i].value > 0){
-			_sliderList[0].value += Time.deltaTime * _decSpeed[i];
+			_sliderList[(int)BAR_TYPE.hp].value += Time.deltaTime * _decSpeed[i];
 		}
 
 		//体温を減らす
-		i = 3;
+		i = (int)BAR_TYPE.tmp;
 		// Night in water doubles the temperature loss. Only day on land recovers it.
 		if(isNight && isInWater){
 			_sliderList[i].value -= Time.deltaTime * _decSpeed[i] * 2; //2倍
@@ -113,7 +113,7 @@ public class uiStatas : SingletonMonoBehaviour<uiStatas> {
 		}
 
 		//酸素減らす
-		i = 4;
+		i = (int)BAR_TYPE.air;
 		if(isInWater){
 			_sliderList[i].value -= Time.deltaTime * _decSpeed[i];
 
@@ -125,10 +125,10 @@ public class uiStatas : SingletonMonoBehaviour<uiStatas> {
 
 
 		//バーの割合がなくなっているならHPも減る
-		for(int j = 1; j < _decSpeed.Length; j++) {
+		for(int j = (int)BAR_TYPE.hunger; j < _decSpeed.Length; j++) {
 			if(_sliderList[j].value <= 0)
 			{
-				_sliderList[0].value -= Time.deltaTime * _decSpeed[0];
+				_sliderList[(int)BAR_TYPE.hp].value -= Time.deltaTime * _decSpeed[(int)BAR_TYPE.hp];
 			}
 		}
 	}
@@ -137,7 +137,7 @@ public class uiStatas : SingletonMonoBehaviour<uiStatas> {
 
 	//デバッグ用　体温回復テスト
 	public void UpStatus_Tmp(){
-		int i = 3;
+		int i = (int)BAR_TYPE.tmp;
 		_sliderList[i].value += Time.deltaTime * _decSpeed[i]*2;
 	}
 
@@ -145,7 +145,7 @@ public class uiStatas : SingletonMonoBehaviour<uiStatas> {
 
 	//SliderのValueが0以下かどうか判定する
 	public bool IsDie(){
-		return _sliderList[0].value <= 0;
+		return _sliderList[(int)BAR_TYPE.hp].value <= 0;
 	}
 
 
@@ -180,7 +180,7 @@ public class uiStatas : SingletonMonoBehaviour<uiStatas> {
 				_sliderList[i].value = _sliderList[i].maxValue;
 			}
 			// Keeps the same length as the field default.
-			_stageClear = new bool[4];
+			_stageClear = new bool[STAGE_NUM];
 			_foundKyoten = 0;
 			break;
 		default :
