@@ -29,7 +29,7 @@ public class AIArrowBox : MonoBehaviour
             // once per interval, not every frame.
             shotTime = _shotTime;
 
-            if (IsPlayerInSenser())
+            if (IsEnemyInSenser())
             {
                 Shot();
             }
@@ -39,7 +39,7 @@ public class AIArrowBox : MonoBehaviour
     /// <summary>
     /// 敵が正面にいるかを判定
     /// </summary>
-    private bool IsPlayerInSenser()
+    private bool IsEnemyInSenser()
     {
         RaycastHit hit;
         Ray ray = new Ray(transform.position, transform.forward);

@@ -17,7 +17,7 @@ public class AIEnemyTako : MonoBehaviour
     /// Stays in none, doing nothing, until Reset aims the octopus and switches it to move.
     /// </summary>
     private STATE _stateCurrent = STATE.none;
-    private STATE _stateNext = STATE.none;
+    private STATE _statePrev = STATE.none;
 
     private Vector3 _moveTarget;
     private Vector3 _dir;
@@ -33,11 +33,11 @@ public class AIEnemyTako : MonoBehaviour
     public bool _lookAtOnAttack = true;
 
     /// <summary>
-    /// _stateNext receives the state being left, so after this call it holds the previous state.
+    /// _statePrev keeps the state being left.
     /// </summary>
     void ChangeState(STATE a_state)
     {
-        this._stateNext = _stateCurrent;
+        this._statePrev = _stateCurrent;
         this._stateCurrent = a_state;
     }
 

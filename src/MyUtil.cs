@@ -56,16 +56,16 @@ public class MyUtil
         // change that shared texture.
         if (sprite.rect.width != sprite.texture.width || sprite.rect.height != sprite.texture.height)
         {
-            Texture2D newText = new Texture2D((int)sprite.rect.width, (int)sprite.rect.height);
+            Texture2D newTex = new Texture2D((int)sprite.rect.width, (int)sprite.rect.height);
             // GetPixels needs the source texture to be readable.
             Color[] newColors = sprite.texture.GetPixels((int)sprite.textureRect.x,
                                                          (int)sprite.textureRect.y,
                                                          (int)sprite.textureRect.width,
                                                          (int)sprite.textureRect.height);
-            newText.SetPixels(newColors);
-            newText.Apply();
+            newTex.SetPixels(newColors);
+            newTex.Apply();
 
-            return newText;
+            return newTex;
         }
 
         return sprite.texture;

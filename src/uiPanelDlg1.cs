@@ -6,7 +6,7 @@ public class uiPanelDlg1 : MonoBehaviour
 {
     public Sprite[] _faceSpriteList;
     public Image _refFaceImage;
-    int item;
+    int cancelCount;
 
     void Start () {}
     void Update () {}
@@ -44,9 +44,9 @@ public class uiPanelDlg1 : MonoBehaviour
                     _refFaceImage.sprite = _faceSpriteList[0];
                 });
 
-                item++;
-                // The dialog closes on the fourth cancel; item is not reset when reopened.
-                if(item > 3)
+                cancelCount++;
+                // The dialog closes on the fourth cancel; cancelCount is not reset when reopened.
+                if(cancelCount > 3)
                     gameObject.SetActive(false);
                 break;
         }
