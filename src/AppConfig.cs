@@ -3,7 +3,7 @@ using System;
 [Serializable]
 public class AppConfig : Singleton<AppConfig>, ISaveData
 {
-    // 2)セーブ・ロード実装
+    // セーブ・ロード実装
     public void SaveLoad(IO_MODE mode)
     {
         switch (mode)
@@ -11,13 +11,13 @@ public class AppConfig : Singleton<AppConfig>, ISaveData
             case IO_MODE.Save:
                 // The key uses app's _DataKey as a prefix together with a fixed "AppConfig"
                 // suffix.
-                BayatGames.SaveGameFree.SaveGame.Save<AppConfig>(SingletonMonoBehaviour<app>.Ins._DataKey + "AppConfig", Singleton<AppConfig>.Ins);
+                BayatGames.SaveGameFree.SaveGame.Save<AppConfig>(app.Ins._DataKey + "AppConfig", AppConfig.Ins);
                 break;
             case IO_MODE.Load:
-                var dataload = BayatGames.SaveGameFree.SaveGame.Load<AppConfig>(SingletonMonoBehaviour<app>.Ins._DataKey + "AppConfig");
+                var dataload = BayatGames.SaveGameFree.SaveGame.Load<AppConfig>(app.Ins._DataKey + "AppConfig");
                 // Loading hands data to _localcopy, which has an empty body, so the current
                 // settings are left as they are.
-                Singleton<AppConfig>.Ins._localcopy(dataload);
+                AppConfig.Ins._localcopy(dataload);
                 break;
             case IO_MODE.DefLoad:
                 // A new AppConfig with default values goes through the same copy step.
