@@ -21,8 +21,6 @@ public class SpawnEnemyData : MonoBehaviour
         data._enemyCount = _enemyCount;
         data._enemyCountMax = _enemyCountMax;
         data._spawnWait = _spawnWait;
-        // _enemyCount is copied twice; the second assignment changes nothing.
-        data._enemyCount = _enemyCount;
         data._transform = transform;
         return data;
     }
