@@ -68,12 +68,12 @@ public class AIShark : MonoBehaviour
         //プレイヤーを向く
         MyUtil.LookAtYLeap(transform, app.Ins._player.position, _rotLeapT * Time.deltaTime);
 
-        //常に移動 (the vertical motion from the forces below is kept while the player is under water)
-        rigidbody.velocity = transform.forward * _speed + (app.Ins._player.position.y < _WaterY ? Vector3.up * rigidbody.velocity.y : Vector3.zero);
-
         //速度は水面にいるかどうかで異なる　水中時は抜ける
         var myY = transform.position.y;
         var playerY = app.Ins._player.position.y;
+
+        //常に移動 (the vertical motion from the forces below is kept while the player is under water)
+        rigidbody.velocity = transform.forward * _speed + (playerY < _WaterY ? Vector3.up * rigidbody.velocity.y : Vector3.zero);
 
         // Vertical force is applied only while the player is below _WaterY. It is scaled by
         // deltaTime, so it adds up over the frames.
